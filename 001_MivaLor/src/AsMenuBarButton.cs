@@ -1,0 +1,91 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+
+namespace MivaLor
+{
+    public class AsMenuBarButton : Button
+    {
+        private bool DisegnaBordo;
+        public AsMenuBarButton()
+        {
+            base.Cursor = Cursors.Hand;
+        }
+        protected override void Dispose(bool disposing)
+        {
+            // Disposing a child removes it from Controls, so index 0 is disposed Count times
+            // rather than walking the indexes.
+            if (disposing && (base.Controls != null))
+            {
+                int count = base.Controls.Count;
+                for (int i = 0; i < count; i++)
+                {
+                    base.Controls[0].Dispose();
+                }
+            }
+            base.Dispose(disposing);
+        }
+        /// <summary>
+        /// Repaints the outline while DisegnaBordo is set, then clips the control to a rounded
+        /// region so the corners outside the outline are not drawn.
+        /// </summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (this.DisegnaBordo)
+            {
+                Rectangle RettangoloCircostritto = new Rectangle(3, 3, this.Width - 6, this.Height - 6);
+                e.Graphics.DrawPath(new Pen(this.ForeColor, 1f), this.RettangoloSmussato(RettangoloCircostritto, 2));
+            }
+            // The region is reset on every paint, so it follows the current Width and Height after
+            // a resize.
+            base.Region = new Region(this.RettangoloSmussato(new Rectangle(2, 2, (this.Width - 4), (this.Height - 4)), 2));
+        }
+        protected override void OnGotFocus(EventArgs e)
+        {
+            this.DisegnaBordo = true;
+        }
+        protected override void OnLostFocus(EventArgs e)
+        {
+            this.DisegnaBordo = false;
+            this.Invalidate();
+            base.OnLostFocus(e);
+        }
+        protected override void OnMouseEnter(EventArgs e)
+        {
+            this.DisegnaBordo = true;
+            this.Invalidate();
+            base.OnMouseEnter(e);
+        }
+        protected override void OnMouseLeave(EventArgs e)
+        {
+            this.DisegnaBordo = false;
+            this.Invalidate();
+            base.OnMouseLeave(e);
+        }
+        /// <summary>
+        /// Builds a closed path with rounded corners of radius RaggioCurva. A radius below 1 yields
+        /// a plain rectangle.
+        /// </summary>
+        private GraphicsPath RettangoloSmussato(Rectangle RettangoloCircostritto, int RaggioCurva)
+        {
+            int raggio = RaggioCurva;
+            Rectangle rettangoloCircoscritto = RettangoloCircostritto;
+            GraphicsPath path = new GraphicsPath();
+            if (raggio >= 1)
+            {
+                path.AddArc(new Rectangle(rettangoloCircoscritto.Left, rettangoloCircoscritto.Top, raggio * 2, raggio * 2), 180f, 90f);
+                path.AddArc(new Rectangle((rettangoloCircoscritto.Width - raggio) - 1, rettangoloCircoscritto.Top, raggio * 2, raggio * 2), 270f, 90f);
+                path.AddArc(new Rectangle((rettangoloCircoscritto.Width - raggio) - 1, (rettangoloCircoscritto.Height - raggio) - 1, raggio * 2, raggio * 2), 0f, 90f);
+                path.AddArc(new Rectangle(rettangoloCircoscritto.Left, (rettangoloCircoscritto.Height - raggio) - 1, raggio * 2, raggio * 2), 90f, 90f);
+                path.CloseFigure();
+            }
+            else
+            {
+                path.AddRectangle(rettangoloCircoscritto);
+            }
+            return path;
+        }
+    }
+}

@@ -1,0 +1,94 @@
+using System;
+using System.Windows.Forms;
+
+namespace Lanbevex.VaStd
+{
+    /// <summary>
+    /// Base toolbar bound to one irdImageBox; subclasses hook that box's events when
+    /// ImageBoxChanged fires.
+    /// </summary>
+    public class irdImageToolStripStd : ToolStrip
+    {
+        public delegate void ImageBoxChangeEventHandler(object sender, EventArgs e);
+
+        protected internal irdImageBox imgBox;
+        protected internal System.ComponentModel.IContainer components;
+        /// <summary>
+        /// Backing delegate for ImageBoxChanged; add and remove are synchronized so concurrent
+        /// subscriptions do not lose handlers.
+        /// </summary>
+        private ImageBoxChangeEventHandler d;
+        [System.ComponentModel.Description("Occorre alla modifica dell'ImageBox associato")]
+        [System.ComponentModel.Category("lanbevex")]
+        public event ImageBoxChangeEventHandler ImageBoxChanged
+        {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            add
+            {
+                d += value;
+            }
+
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            remove
+            {
+                d -= value;
+            }
+        }
+
+        public irdImageToolStripStd()
+        {
+            InitializeComponent();
+        }
+
+        [System.ComponentModel.DefaultValue(null)]
+        [System.ComponentModel.Description("Indica se la finestra indicata deve essere aperta al click sul menu")]
+        [System.ComponentModel.Category("lanbevex")]
+        public irdImageBox IrdImageBox
+        {
+            get
+            {
+                return imgBox;
+            }
+            // Every assignment raises ImageBoxChanged, even for the same box or null, so
+            // subscribers run again each time.
+            set
+            {
+                imgBox = value;
+                OnImageBoxChange();
+            }
+        }
+
+        /// <summary>
+        /// Raised only when at least one handler is attached.
+        /// </summary>
+        protected void OnImageBoxChange()
+        {
+            if (d != null)
+            {
+                d(this, new System.EventArgs());
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                if (components != null)
+                {
+                    components.Dispose();
+                }
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            // 
+            // irdImageToolStripStd
+            // 
+            this.ResumeLayout(false);
+
+        }
+    }
+}
