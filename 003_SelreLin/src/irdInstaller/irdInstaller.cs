@@ -24,7 +24,7 @@ namespace irdInstaller
             USERINFOSTATE_ABSENT = 0,
             USERINFOSTATE_PRESENT = 1
         }
-        [DllImport("msi", CharSet = CharSet.Auto)]
+        [DllImport("msi", CharSet = CharSet.Unicode)]
         public static extern USERINFOSTATE
               MsiGetUserInfo(string szProduct,
               string UserNameBuf,
@@ -73,8 +73,8 @@ namespace irdInstaller
                 // Substring(0, UserLen) keeps only the returned characters and drops the trailing
                 // padding; the value goes under Software\lanbevex\ProductId.
                 clsRegistro.ChiaveLmScrivi(@"Software\lanbevex", ProductId, "User", User.Substring(0, UserLen));
-                clsRegistro.ChiaveLmScrivi(@"Software\lanbevex\", ProductId, "Organization", Org.Substring(0, OrgLen));
-                clsRegistro.ChiaveLmScrivi(@"Software\lanbevex\", ProductId, "Serial", Serial.Substring(0, SerialLen));
+                clsRegistro.ChiaveLmScrivi(@"Software\lanbevex", ProductId, "Organization", Org.Substring(0, OrgLen));
+                clsRegistro.ChiaveLmScrivi(@"Software\lanbevex", ProductId, "Serial", Serial.Substring(0, SerialLen));
             }
         }
         protected override void Dispose(bool disposing)
