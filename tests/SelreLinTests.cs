@@ -1,8 +1,9 @@
+extern alias SelreLinLib;
 using System;
 using System.Diagnostics;
 using System.IO;
 using Microsoft.Win32;
-using SelreLin;
+using SelreLinLib::SelreLin;
 using Xunit;
 
 namespace Tests

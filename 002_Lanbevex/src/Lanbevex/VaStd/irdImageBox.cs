@@ -6,7 +6,6 @@ using System.IO;
 using System.Management;
 using System.Windows.Forms;
 using MivaLor;
-using MivaLor.ComboBox;
 using Lanbevex.VaStd.Properties;
 #endregion
 namespace Lanbevex.VaStd

@@ -199,7 +199,7 @@ namespace Lanbevex.VaStd
             this.sbtnScalaDiGrigi = new System.Windows.Forms.ToolStripButton();
             this.slblContrasto = new System.Windows.Forms.ToolStripLabel();
             this.spbrContrasto = new System.Windows.Forms.ToolStripProgressBar();
-            this.spicColore = new Lanbevex.Controlli.irdToolStripPicture();
+            this.spicColore = new irdToolStripPicture();
             this.sbtnUsaColore = new System.Windows.Forms.ToolStripButton();
             this.sSeparatore1 = new System.Windows.Forms.ToolStripSeparator();
             this.imlImmagini = new System.Windows.Forms.ImageList(this.components);
@@ -334,7 +334,7 @@ namespace Lanbevex.VaStd
         private System.Windows.Forms.ToolStripButton sbtnScalaDiGrigi;
         private System.Windows.Forms.ToolStripLabel slblContrasto;
         private System.Windows.Forms.ToolStripProgressBar spbrContrasto;
-        private Lanbevex.Controlli.irdToolStripPicture spicColore;
+        private irdToolStripPicture spicColore;
         private System.Windows.Forms.ToolStripButton sbtnUsaColore;
         private System.Windows.Forms.ToolStripSeparator sSeparatore1;
         private System.Windows.Forms.ImageList imlImmagini;
