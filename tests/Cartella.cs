@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Lanbevex.VaStd;
@@ -36,6 +37,40 @@ namespace Tests
 		public static T Campo<T>(object oggetto, string nome)
 		{
 			return (T)oggetto.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oggetto);
+		}
+
+		/// <summary>Raises a mouse event on a control, as the user's pointer would.</summary>
+		public static void Mouse(Control c, string evento, int x, int y)
+		{
+			typeof(Control).GetMethod("On" + evento, BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+		}
+
+		public static void Trascina(Control c, int x1, int y1, int x2, int y2)
+		{
+			Mouse(c, "MouseDown", x1, y1);
+			Mouse(c, "MouseMove", x2, y2);
+			Mouse(c, "MouseUp", x2, y2);
+		}
+
+		/// <summary>
+		/// Runs azione and answers, with risposta, each modal dialog or message box it opens, so no test waits on a
+		/// modal dialog. Returns how many were answered.
+		/// </summary>
+		public static int Rispondi(DialogResult risposta, Action azione)
+		{
+			int risposte = 0;
+			using (Timer t = new Timer { Interval = 50 })
+			{
+				t.Tick += (s, e) =>
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+						if (f.Modal) { risposte++; f.DialogResult = risposta; }
+				};
+				t.Start();
+				azione();
+			}
+			return risposte;
 		}
 
 		public static frmMain FinestraPrincipale()

@@ -16,12 +16,12 @@ namespace Lanbevex.VaStd
             // Continuous style lets the bar show every step of the 0–512 and 0–200 ranges.
             spbrLuminosita.ProgressBar.Style = System.Windows.Forms.ProgressBarStyle.Continuous;
             spbrContrasto.ProgressBar.Style = System.Windows.Forms.ProgressBarStyle.Continuous;
-            spbrLuminosita.MouseUp += new System.Windows.Forms.MouseEventHandler(spbrLuminosita_MouseUp);
-            spbrLuminosita.MouseMove += new System.Windows.Forms.MouseEventHandler(spbrLuminosita_MouseMove);
-            spbrLuminosita.MouseDown += new System.Windows.Forms.MouseEventHandler(spbrLuminosita_MouseDown);
-            spbrContrasto.MouseUp += new System.Windows.Forms.MouseEventHandler(spbrContrasto_MouseUp);
-            spbrContrasto.MouseMove += new System.Windows.Forms.MouseEventHandler(spbrContrasto_MouseMove);
-            spbrContrasto.MouseDown += new System.Windows.Forms.MouseEventHandler(spbrContrasto_MouseDown);
+            spbrLuminosita.ProgressBar.MouseUp += new System.Windows.Forms.MouseEventHandler(spbrLuminosita_MouseUp);
+            spbrLuminosita.ProgressBar.MouseMove += new System.Windows.Forms.MouseEventHandler(spbrLuminosita_MouseMove);
+            spbrLuminosita.ProgressBar.MouseDown += new System.Windows.Forms.MouseEventHandler(spbrLuminosita_MouseDown);
+            spbrContrasto.ProgressBar.MouseUp += new System.Windows.Forms.MouseEventHandler(spbrContrasto_MouseUp);
+            spbrContrasto.ProgressBar.MouseMove += new System.Windows.Forms.MouseEventHandler(spbrContrasto_MouseMove);
+            spbrContrasto.ProgressBar.MouseDown += new System.Windows.Forms.MouseEventHandler(spbrContrasto_MouseDown);
             sbtnScalaDiGrigi.Click += new EventHandler(sbtnScalaDiGrigi_Click);
             spicColore.Click += new EventHandler(spicColore_Click);
             sbtnBiancoNero.Click += new EventHandler(sbtnBiancoNero_Click);

@@ -54,6 +54,9 @@ namespace Lanbevex.VaStd
             set
             {
                 imgBox = value;
+                // The items start disabled in the designer: an image in the box enables them, and
+                // the strips' own handlers, which run after this one, disable what must wait.
+                if (imgBox != null) imgBox.ImageChanged += delegate { if (imgBox.ViewedImage != null) foreach (ToolStripItem i in Items) i.Enabled = true; };
                 OnImageBoxChange();
             }
         }
