@@ -21,6 +21,8 @@ namespace Tests
 		{
 			Directory.CreateDirectory(Lavoro);
 			Directory.SetCurrentDirectory(Lavoro);
+			// On a machine with no Windows product id, the first use of clsRegistro reports it.
+			Rispondi(DialogResult.OK, () => System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(SelreLin.clsRegistro).TypeHandle));
 		}
 
 		public static string Immagine(string nome, int larghezza, int altezza, Color colore)
@@ -60,12 +62,13 @@ namespace Tests
 		public static int Rispondi(DialogResult risposta, Action azione)
 		{
 			int risposte = 0;
+			Form[] aperte = Application.OpenForms.Cast<Form>().ToArray();
 			using (Timer t = new Timer { Interval = 50 })
 			{
 				t.Tick += (s, e) =>
 				{
-					foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-						if (f.Modal) { risposte++; f.DialogResult = risposta; }
+					foreach (Form f in Application.OpenForms.Cast<Form>().Except(aperte).ToArray())
+						if (f.Modal && f.DialogResult == DialogResult.None) { risposte++; f.DialogResult = risposta; }
 				};
 				t.Start();
 				azione();

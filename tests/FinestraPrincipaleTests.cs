@@ -261,8 +261,9 @@ namespace Tests
 				Assert.Equal(ImageFormat.Jpeg.Guid, originale.RawFormat.Guid);
 			Assert.NotNull(riga.ImgAtt);
 
+			int righe = db.tImmagini.Rows.Count;
 			Assert.Equal(1, Cartella.Rispondi(DialogResult.No, () => Premi("irdImageToolStripCounter1", "sbtnSalva")));
-			Assert.Single(db.tImmagini.Rows);
+			Assert.Equal(righe, db.tImmagini.Rows.Count);
 		}
 
 		[Fact]
