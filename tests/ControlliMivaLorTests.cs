@@ -1,0 +1,286 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using MivaLor;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// The MivaLor controls on a form, driven as a calling program or a user would.
+	/// </summary>
+	public class ControlliMivaLorTests
+	{
+		static object Chiama(object oggetto, string metodo, params object[] argomenti)
+		{
+			MethodInfo m = oggetto.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance)
+				.First(x => x.Name == metodo && x.GetParameters().Length == argomenti.Length);
+			return m.Invoke(oggetto, argomenti);
+		}
+
+		[Fact]
+		public void HsbToRgbFollowsTheSixSectors()
+		{
+			float r, g, b;
+			AsColor.ConvertHSBToRGBValue(90, 1, 1, out r, out g, out b);
+			Assert.Equal(new[] { 127.5f, 255f, 0f }, new[] { r, g, b });
+			AsColor.ConvertHSBToRGBValue(360, 1, 1, out r, out g, out b);
+			Assert.Equal(new[] { 255f, 0f, 0f }, new[] { r, g, b });
+			AsColor.ConvertHSBToRGBValue(200, 0, 0.5f, out r, out g, out b);
+			Assert.Equal(new[] { 127.5f, 127.5f, 127.5f }, new[] { r, g, b });
+			AsColor.ConvertHSBToRGBValue(400, 1, 1, out r, out g, out b);
+			Assert.Equal(new[] { 0f, 0f, 0f }, new[] { r, g, b });
+			Assert.Equal(Color.FromArgb(127, 255, 0).ToArgb(), AsColor.ConvertHSBToRGB(90, 1, 1).ToArgb());
+		}
+
+		[Fact]
+		public void PictureBoxSizeModes()
+		{
+			using (Form f = new Form())
+			{
+				AsPictureBox box = new AsPictureBox { Size = new Size(300, 300) };
+				f.Controls.Add(box);
+				f.Show();
+				Bitmap immagine = new Bitmap(400, 200);
+				box.Image = immagine;
+				Assert.Same(immagine, box.Image);
+				Assert.Equal(PictureBoxSizeMode.Normal, ((PictureBox)box).SizeMode);
+
+				box.SizeMode = AsPictureBoxSizeMode.Adatta;
+				Assert.Equal(new Size(300, 150), box.Image.Size);
+				Assert.Equal(PictureBoxSizeMode.CenterImage, ((PictureBox)box).SizeMode);
+				box.Size = new Size(100, 300);
+				Assert.Equal(new Size(100, 50), box.Image.Size);
+
+				box.SizeMode = AsPictureBoxSizeMode.Centra;
+				Assert.Same(immagine, box.Image);
+				Assert.Equal(PictureBoxSizeMode.CenterImage, ((PictureBox)box).SizeMode);
+				box.SizeMode = AsPictureBoxSizeMode.Strech;
+				Assert.Equal(PictureBoxSizeMode.StretchImage, ((PictureBox)box).SizeMode);
+			}
+		}
+
+		[Fact]
+		public void NumericBoxFormatsLimitsAndRefusesLetters()
+		{
+			AsNumericBox numero = new AsNumericBox { Formato = "0.00" };
+			Assert.Equal(HorizontalAlignment.Right, numero.TextAlign);
+			numero.Text = "12.5";
+			Assert.Equal(12.5.ToString("0.00"), numero.Text);
+			Assert.Equal(12.5, numero.Valore);
+
+			numero.Text = "12a";
+			Assert.Equal(12.5.ToString("0.00"), numero.Text);
+
+			numero.Formato = "";
+			numero.UtilizzaLimiti = true;
+			numero.ValoreMinimo = 0;
+			numero.ValoreMassimo = 100;
+			numero.Text = "40";
+			numero.Text = "150";
+			Assert.Equal("40", numero.Text);
+			numero.Text = "-3";
+			Assert.Equal("40", numero.Text);
+			numero.Valore = 70;
+			Assert.Equal(70, numero.Valore);
+		}
+
+		[Fact]
+		public void DateTextBoxShowsItsFormat()
+		{
+			AsDateTextBox data = new AsDateTextBox();
+			data.Text = new DateTime(2024, 3, 9).ToString();
+			Assert.Equal(string.Format("{0:dddd  d MMMM yyyy}", new DateTime(2024, 3, 9)), data.Text);
+			data.Formato = "yyyy-MM-dd";
+			data.Text = new DateTime(2024, 3, 9).ToString();
+			Assert.Equal("2024-03-09", data.Text);
+			data.Text = "non una data";
+			Assert.Equal("non una data", data.Text);
+			Assert.Equal(FormBorderStyle.None, new AsForm().FormBorderStyle);
+		}
+
+		static DataSet Dati()
+		{
+			DataSet ds = new DataSet();
+			DataTable t = ds.Tables.Add("T");
+			t.Columns.Add("Attivo", typeof(bool));
+			t.Columns.Add("Tipo", typeof(string));
+			t.Columns.Add("Scadenza", typeof(DateTime));
+			t.Columns.Add("Parola", typeof(string));
+			t.Columns.Add("Avanzamento", typeof(int));
+			t.Rows.Add(false, "2", new DateTime(2000, 1, 1), "segreto", 0);
+			t.Rows.Add(true, "1", new DateTime(2999, 1, 1), "altro", 50);
+			return ds;
+		}
+
+		class Voce
+		{
+			public string Nome { get; set; }
+			public string Codice { get; set; }
+		}
+
+		[Fact]
+		public void DataGridColumnsEditStoreAndPaint()
+		{
+			using (Form f = new Form { Size = new Size(600, 300) })
+			{
+				DataSet ds = Dati();
+				DataTable tipi = new DataTable();
+				tipi.Columns.Add("Codice", typeof(string));
+				tipi.Columns.Add("Nome", typeof(string));
+				tipi.Rows.Add("1", "Uno");
+				tipi.Rows.Add("2", "Due");
+
+				AsDataGridBoolColumn attivo = new AsDataGridBoolColumn { MappingName = "Attivo" };
+				asDataGridComboBoxColumn tipo = new asDataGridComboBoxColumn(tipi, "Nome", "Codice") { MappingName = "Tipo" };
+				asDataGridDateTimePickerColumn scadenza = new asDataGridDateTimePickerColumn(false, true) { MappingName = "Scadenza" };
+				asDataGridTextBoxPassword parola = new asDataGridTextBoxPassword { MappingName = "Parola" };
+				asDataGridColoredTextBoxColumn avanzamento = new asDataGridColoredTextBoxColumn { MappingName = "Avanzamento" };
+				DataGridTableStyle stile = new DataGridTableStyle { MappingName = "T" };
+				stile.GridColumnStyles.AddRange(new DataGridColumnStyle[] { attivo, tipo, scadenza, parola, avanzamento });
+				AsDataGrid griglia = new AsDataGrid { Dock = DockStyle.Fill };
+				griglia.TableStyles.Add(stile);
+				griglia.SetDataBinding(ds, "T");
+				f.Controls.Add(griglia);
+				f.Show();
+				CurrencyManager cm = (CurrencyManager)griglia.BindingContext[ds, "T"];
+				DataTable t = ds.Tables["T"];
+				Rectangle cella = new Rectangle(0, 0, 100, 20);
+
+				BoolValueChangedEventArgs cambio = null;
+				attivo.BoolValueChanged += (s, e) => cambio = e;
+				Chiama(attivo, "Edit", cm, 0, cella, false, null, true);
+				// The event reports the row and the value now stored. (Mono's own Edit already
+				// toggles the cell, so there the two toggles cancel out.)
+				Assert.Equal(0, cambio.Row);
+				Assert.Equal(t.Rows[0]["Attivo"], cambio.BoolValue);
+
+				ComboBox combo = griglia.Controls.OfType<ComboBox>().Single();
+				Chiama(tipo, "Edit", cm, 0, cella, false, null, true);
+				Assert.Equal("Due", combo.Text);
+				combo.SelectedValue = "1";
+				Assert.True((bool)Chiama(tipo, "Commit", cm, 0));
+				Assert.Equal("1", t.Rows[0]["Tipo"]);
+				ArrayList elenco = new ArrayList { new Voce { Nome = "Tre", Codice = "3" } };
+				tipo.ArrayList = elenco;
+				Assert.Same(elenco, tipo.DataSource);
+
+				DateTimePicker picker = griglia.Controls.OfType<DateTimePicker>().Single();
+				Chiama(scadenza, "Edit", cm, 1, cella, false, null, true);
+				Assert.Equal(new DateTime(2999, 1, 1), picker.Value.Date);
+				picker.Value = new DateTime(2030, 5, 6);
+				Assert.True((bool)Chiama(scadenza, "Commit", cm, 1));
+				Assert.Equal(new DateTime(2030, 5, 6), ((DateTime)t.Rows[1]["Scadenza"]).Date);
+
+				Func<DataGridColumnStyle, int, Bitmap> dipingi = (colonna, riga) =>
+				{
+					Bitmap b = new Bitmap(100, 20);
+					using (Graphics g = Graphics.FromImage(b))
+						Chiama(colonna, "Paint", g, cella, cm, riga, Brushes.White, Brushes.Black, false);
+					return b;
+				};
+				Func<Bitmap, bool> rosso = b => Enumerable.Range(0, 100).Any(x => Enumerable.Range(0, 20).Any(y => { Color c = b.GetPixel(x, y); return c.R > 200 && c.G < 80 && c.B < 80; }));
+				Assert.True(rosso(dipingi(scadenza, 0)));
+				Assert.False(rosso(dipingi(scadenza, 1)));
+
+				Bitmap p0 = dipingi(parola, 0), p1 = dipingi(parola, 1);
+				Assert.True(Enumerable.Range(0, 100).All(x => Enumerable.Range(0, 20).All(y => p0.GetPixel(x, y) == p1.GetPixel(x, y))));
+
+				Assert.Equal(Color.FromArgb(255, 225, 225).ToArgb(), dipingi(avanzamento, 0).GetPixel(90, 2).ToArgb());
+				Assert.Equal(Color.White.ToArgb(), dipingi(avanzamento, 1).GetPixel(90, 2).ToArgb());
+				Assert.NotEqual(Color.White.ToArgb(), dipingi(avanzamento, 1).GetPixel(10, 2).ToArgb());
+			}
+		}
+
+		[Fact]
+		public void DataGridPastesRowsFromTheClipboard()
+		{
+			using (Form f = new Form())
+			{
+				DataTable t = new DataTable("T");
+				t.Columns.Add("A", typeof(string));
+				t.Columns.Add("B", typeof(bool));
+				AsDataGrid griglia = new AsDataGrid { DataSource = t };
+				f.Controls.Add(griglia);
+				f.Show();
+				Clipboard.SetDataObject("x\ttrue\r\ny\tFALSE", true);
+				Chiama(griglia, "OnKeyUp", new KeyEventArgs(Keys.Control | Keys.V));
+				Assert.Equal(2, t.Rows.Count);
+				Assert.Equal("y", t.Rows[1]["A"]);
+				Assert.Equal(false, t.Rows[1]["B"]);
+			}
+		}
+
+		[Fact]
+		public void MenuBarTurnsTheMainMenuIntoButtons()
+		{
+			using (Form f = new Form { Size = new Size(400, 200) })
+			{
+				MainMenu menu = new MainMenu();
+				MenuItem file = menu.MenuItems.Add("File");
+				file.MenuItems.Add("Apri");
+				file.MenuItems.Add("Esci");
+				menu.MenuItems.Add(new AsMenuItem { Text = "Aiuto" });
+				f.Menu = menu;
+				AsMenuBar barra = new AsMenuBar { Dock = DockStyle.Top, Height = 24 };
+				f.Controls.Add(barra);
+				f.Show();
+				barra.Init();
+				Assert.Null(f.Menu);
+
+				Panel centrale = barra.Controls.OfType<Panel>().Single();
+				AsMenuBarButton[] pulsanti = centrale.Controls.OfType<AsMenuBarButton>().OrderBy(b => b.Left).ToArray();
+				Assert.Equal(new[] { "File", "Aiuto" }, pulsanti.Select(b => b.Text));
+				Assert.Equal(2, barra.MenuPulsante(file).Count);
+				Assert.Equal("Apri", barra.MenuPulsante(file)[0].Text);
+				Assert.Empty(file.MenuItems);
+				Assert.NotNull(barra.Controls.OfType<PictureBox>().Single().Image);
+			}
+		}
+
+		[Fact]
+		public void MenuBarButtonDrawsItsBorderOnHoverAndFocus()
+		{
+			using (Form f = new Form())
+			{
+				AsMenuBarButton pulsante = new AsMenuBarButton { Size = new Size(60, 24), Text = "File" };
+				f.Controls.Add(pulsante);
+				f.Show();
+				FieldInfo bordo = typeof(AsMenuBarButton).GetField("DisegnaBordo", BindingFlags.NonPublic | BindingFlags.Instance);
+				Chiama(pulsante, "OnMouseEnter", EventArgs.Empty);
+				Assert.True((bool)bordo.GetValue(pulsante));
+				Chiama(pulsante, "OnMouseLeave", EventArgs.Empty);
+				Assert.False((bool)bordo.GetValue(pulsante));
+				Chiama(pulsante, "OnGotFocus", EventArgs.Empty);
+				Assert.True((bool)bordo.GetValue(pulsante));
+				Chiama(pulsante, "OnLostFocus", EventArgs.Empty);
+				Assert.False((bool)bordo.GetValue(pulsante));
+				Assert.Equal(Cursors.Hand, pulsante.Cursor);
+			}
+		}
+
+		[Fact]
+		public void SplitterColoursFollowTheMouse()
+		{
+			using (Form f = new Form())
+			{
+				AsSplitterStd splitter = new AsSplitterStd { Dock = DockStyle.Left, BackColor = Color.Gray, ColoreMouseSopra = Color.Gold };
+				f.Controls.Add(splitter);
+				f.Controls.Add(new Panel { Dock = DockStyle.Left });
+				f.Show();
+				Chiama(splitter, "OnMouseEnter", EventArgs.Empty);
+				Assert.Equal(Color.Gold, splitter.BackColor);
+				Chiama(splitter, "OnMouseLeave", EventArgs.Empty);
+				Assert.Equal(Color.Gray, splitter.BackColor);
+				Assert.True(splitter.Chiuso == false);
+				splitter.Chiuso = true;
+				Assert.True(splitter.Chiuso);
+			}
+		}
+	}
+}
