@@ -41,6 +41,14 @@ namespace Tests
 			return (T)oggetto.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oggetto);
 		}
 
+		/// <summary>Calls a non-public method, the overload with that many arguments.</summary>
+		public static object Chiama(object oggetto, string metodo, params object[] argomenti)
+		{
+			MethodInfo m = oggetto.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance)
+				.First(x => x.Name == metodo && x.GetParameters().Length == argomenti.Length);
+			return m.Invoke(oggetto, argomenti);
+		}
+
 		/// <summary>Raises a mouse event on a control, as the user's pointer would.</summary>
 		public static void Mouse(Control c, string evento, int x, int y)
 		{
@@ -56,8 +64,8 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// Runs azione and answers, with risposta, each modal dialog or message box it opens, so no test waits on a
-		/// modal dialog. Returns how many were answered.
+		/// Runs azione and answers, with risposta, each modal dialog or message box it opens, so no
+		/// test waits on a modal dialog. Returns how many were answered.
 		/// </summary>
 		public static int Rispondi(DialogResult risposta, Action azione)
 		{

@@ -16,13 +16,6 @@ namespace Tests
 	/// </summary>
 	public class ControlliMivaLorTests
 	{
-		static object Chiama(object oggetto, string metodo, params object[] argomenti)
-		{
-			MethodInfo m = oggetto.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance)
-				.First(x => x.Name == metodo && x.GetParameters().Length == argomenti.Length);
-			return m.Invoke(oggetto, argomenti);
-		}
-
 		[Fact]
 		public void HsbToRgbFollowsTheSixSectors()
 		{
@@ -154,34 +147,34 @@ namespace Tests
 
 				BoolValueChangedEventArgs cambio = null;
 				attivo.BoolValueChanged += (s, e) => cambio = e;
-				Chiama(attivo, "Edit", cm, 0, cella, false, null, true);
+				Cartella.Chiama(attivo, "Edit", cm, 0, cella, false, null, true);
 				// The event reports the row and the value now stored. (Mono's own Edit already
 				// toggles the cell, so there the two toggles cancel out.)
 				Assert.Equal(0, cambio.Row);
 				Assert.Equal(t.Rows[0]["Attivo"], cambio.BoolValue);
 
 				ComboBox combo = griglia.Controls.OfType<ComboBox>().Single();
-				Chiama(tipo, "Edit", cm, 0, cella, false, null, true);
+				Cartella.Chiama(tipo, "Edit", cm, 0, cella, false, null, true);
 				Assert.Equal("Due", combo.Text);
 				combo.SelectedValue = "1";
-				Assert.True((bool)Chiama(tipo, "Commit", cm, 0));
+				Assert.True((bool)Cartella.Chiama(tipo, "Commit", cm, 0));
 				Assert.Equal("1", t.Rows[0]["Tipo"]);
 				ArrayList elenco = new ArrayList { new Voce { Nome = "Tre", Codice = "3" } };
 				tipo.ArrayList = elenco;
 				Assert.Same(elenco, tipo.DataSource);
 
 				DateTimePicker picker = griglia.Controls.OfType<DateTimePicker>().Single();
-				Chiama(scadenza, "Edit", cm, 1, cella, false, null, true);
+				Cartella.Chiama(scadenza, "Edit", cm, 1, cella, false, null, true);
 				Assert.Equal(new DateTime(2999, 1, 1), picker.Value.Date);
 				picker.Value = new DateTime(2030, 5, 6);
-				Assert.True((bool)Chiama(scadenza, "Commit", cm, 1));
+				Assert.True((bool)Cartella.Chiama(scadenza, "Commit", cm, 1));
 				Assert.Equal(new DateTime(2030, 5, 6), ((DateTime)t.Rows[1]["Scadenza"]).Date);
 
 				Func<DataGridColumnStyle, int, Bitmap> dipingi = (colonna, riga) =>
 				{
 					Bitmap b = new Bitmap(100, 20);
 					using (Graphics g = Graphics.FromImage(b))
-						Chiama(colonna, "Paint", g, cella, cm, riga, Brushes.White, Brushes.Black, false);
+						Cartella.Chiama(colonna, "Paint", g, cella, cm, riga, Brushes.White, Brushes.Black, false);
 					return b;
 				};
 				Func<Bitmap, bool> rosso = b => Enumerable.Range(0, 100).Any(x => Enumerable.Range(0, 20).Any(y => { Color c = b.GetPixel(x, y); return c.R > 200 && c.G < 80 && c.B < 80; }));
@@ -209,7 +202,7 @@ namespace Tests
 				f.Controls.Add(griglia);
 				f.Show();
 				Clipboard.SetDataObject("x\ttrue\r\ny\tFALSE", true);
-				Chiama(griglia, "OnKeyUp", new KeyEventArgs(Keys.Control | Keys.V));
+				Cartella.Chiama(griglia, "OnKeyUp", new KeyEventArgs(Keys.Control | Keys.V));
 				Assert.Equal(2, t.Rows.Count);
 				Assert.Equal("y", t.Rows[1]["A"]);
 				Assert.Equal(false, t.Rows[1]["B"]);
@@ -252,13 +245,13 @@ namespace Tests
 				f.Controls.Add(pulsante);
 				f.Show();
 				FieldInfo bordo = typeof(AsMenuBarButton).GetField("DisegnaBordo", BindingFlags.NonPublic | BindingFlags.Instance);
-				Chiama(pulsante, "OnMouseEnter", EventArgs.Empty);
+				Cartella.Chiama(pulsante, "OnMouseEnter", EventArgs.Empty);
 				Assert.True((bool)bordo.GetValue(pulsante));
-				Chiama(pulsante, "OnMouseLeave", EventArgs.Empty);
+				Cartella.Chiama(pulsante, "OnMouseLeave", EventArgs.Empty);
 				Assert.False((bool)bordo.GetValue(pulsante));
-				Chiama(pulsante, "OnGotFocus", EventArgs.Empty);
+				Cartella.Chiama(pulsante, "OnGotFocus", EventArgs.Empty);
 				Assert.True((bool)bordo.GetValue(pulsante));
-				Chiama(pulsante, "OnLostFocus", EventArgs.Empty);
+				Cartella.Chiama(pulsante, "OnLostFocus", EventArgs.Empty);
 				Assert.False((bool)bordo.GetValue(pulsante));
 				Assert.Equal(Cursors.Hand, pulsante.Cursor);
 			}
@@ -273,9 +266,9 @@ namespace Tests
 				f.Controls.Add(splitter);
 				f.Controls.Add(new Panel { Dock = DockStyle.Left });
 				f.Show();
-				Chiama(splitter, "OnMouseEnter", EventArgs.Empty);
+				Cartella.Chiama(splitter, "OnMouseEnter", EventArgs.Empty);
 				Assert.Equal(Color.Gold, splitter.BackColor);
-				Chiama(splitter, "OnMouseLeave", EventArgs.Empty);
+				Cartella.Chiama(splitter, "OnMouseLeave", EventArgs.Empty);
 				Assert.Equal(Color.Gray, splitter.BackColor);
 				Assert.True(splitter.Chiuso == false);
 				splitter.Chiuso = true;

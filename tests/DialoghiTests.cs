@@ -17,11 +17,6 @@ namespace Tests
 	/// </summary>
 	public class DialoghiTests
 	{
-		static void Invoca(object oggetto, string metodo, params object[] argomenti)
-		{
-			oggetto.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oggetto, argomenti);
-		}
-
 		static dsDb DbConUnaRiga()
 		{
 			dsDb db = new dsDb();
@@ -82,7 +77,7 @@ namespace Tests
 			DataGridView griglia = Cartella.Campo<DataGridView>(risultati, "grvRisultati");
 			griglia.ClearSelection();
 			if (selezionata >= 0) griglia.Rows[selezionata].Selected = true;
-			Cartella.Rispondi(DialogResult.OK, () => Invoca(risultati, "ScriviFileTesto", testo));
+			Cartella.Rispondi(DialogResult.OK, () => Cartella.Chiama(risultati, "ScriviFileTesto", testo));
 			risultati.Dispose();
 			return File.ReadAllLines(testo);
 		}
@@ -155,7 +150,7 @@ namespace Tests
 			{
 				risultati.Show();
 				DataGridView griglia = Cartella.Campo<DataGridView>(risultati, "grvRisultati");
-				Invoca(risultati, "grvRisultati_CellClick", griglia, new DataGridViewCellEventArgs(griglia.Columns["btnApri"].Index, 0));
+				Cartella.Chiama(risultati, "grvRisultati_CellClick", griglia, new DataGridViewCellEventArgs(griglia.Columns["btnApri"].Index, 0));
 				Assert.Equal(DialogResult.Yes, risultati.DialogResult);
 				Assert.Equal("a.jpg", risultati.RigaCorrente.FileName);
 			}
@@ -173,7 +168,7 @@ namespace Tests
 				LinkLabel link = Cartella.Campo<LinkLabel>(info, "lnkWeb");
 				Assert.Equal("mailto:info@software.example", link.Links[1].LinkData);
 				// The link goes to the shell, which has no mail program here.
-				Assert.Throws<TargetInvocationException>(() => Invoca(info, "lnkWeb_LinkClicked", link, new LinkLabelLinkClickedEventArgs(link.Links[1])));
+				Assert.Throws<TargetInvocationException>(() => Cartella.Chiama(info, "lnkWeb_LinkClicked", link, new LinkLabelLinkClickedEventArgs(link.Links[1])));
 				Assert.True(link.Links[1].Visited);
 			}
 		}
@@ -204,7 +199,7 @@ namespace Tests
 				Assert.False(richiesta.Visible);
 				codice.Text = "1234";
 				Assert.True(richiesta.Visible);
-				Assert.Throws<TargetInvocationException>(() => Invoca(attivazione, "lnkInviaRichiesta_LinkClicked", richiesta, new LinkLabelLinkClickedEventArgs(richiesta.Links[0])));
+				Assert.Throws<TargetInvocationException>(() => Cartella.Chiama(attivazione, "lnkInviaRichiesta_LinkClicked", richiesta, new LinkLabelLinkClickedEventArgs(richiesta.Links[0])));
 
 				demo.Checked = true;
 				Assert.False(pannello.Enabled);
