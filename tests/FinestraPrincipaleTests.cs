@@ -169,7 +169,23 @@ namespace Tests
 			Assert.Equal(Color.Orange.ToArgb(), box.ForeColor.ToArgb());
 			irdToolStripPicture campione = Voce<irdToolStripPicture>("irdImageToolStripColori1", "spicColore");
 			Assert.Equal(Color.Orange.ToArgb(), campione.BackColor.ToArgb());
-			Assert.Equal(1, Cartella.Rispondi(DialogResult.Cancel, () => campione.PerformClick()));
+			Assert.Equal(1, Cartella.Rispondi(DialogResult.Cancel, () => Cartella.Mouse(campione.PictureBox, "Click", 0, 0)));
+		}
+
+		[Fact]
+		public void TheTopPanelShowsEveryStripApartAndTheAdjustmentSwatchOpensTheColourDialog()
+		{
+			ToolStripPanel pannello = Cartella.Campo<ToolStripContainer>(finestra, "toolStripContainer1").TopToolStripPanel;
+			ToolStrip[] barre = pannello.Controls.Cast<ToolStrip>().ToArray();
+			foreach (ToolStrip a in barre)
+			{
+				Assert.True(a.Bottom <= pannello.Height, a.Name);
+				Assert.DoesNotContain(barre, b => b != a && b.Bounds.IntersectsWith(a.Bounds));
+			}
+
+			box.ApriRaster(Cartella.Immagine("campione.bmp", 20, 20, Color.White));
+			PictureBox campione = Voce<irdToolStripPicture>("irdImageToolStripRegolazioni1", "spicColore").PictureBox;
+			Assert.Equal(1, Cartella.Rispondi(DialogResult.Cancel, () => Cartella.Mouse(campione, "Click", 0, 0)));
 		}
 
 		[Fact]

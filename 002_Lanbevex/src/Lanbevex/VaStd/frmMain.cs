@@ -597,6 +597,14 @@ namespace Lanbevex.VaStd
             // DoEvents lets pending messages run so the main form can paint before the splash form
             // closes.
             System.Windows.Forms.Application.DoEvents();
+            // Mono sizes the top panel from its preferred size, not from its rows, and leaves the
+            // strips where the form's scaling moved them: the panel keeps the height of its rows,
+            // and one change of its width lays the rows out again.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                toolStripContainer1.TopToolStripPanel.AutoSize = false;
+                toolStripContainer1.TopToolStripPanel.Width--;
+            }
             ofrmStart.Close();
         }
 

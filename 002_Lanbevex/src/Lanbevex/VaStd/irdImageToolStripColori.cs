@@ -24,7 +24,7 @@ namespace Lanbevex.VaStd
             InitializeComponent();
 
             sbtnPrelevaColore.Click += new EventHandler(sbtnPrelevaColore_Click);
-            spicColore.Click += new EventHandler(spicColore_Click);
+            spicColore.PictureBox.Click += new EventHandler(spicColore_Click);
             this.ImageBoxChanged += new irdImageToolStripStd.ImageBoxChangeEventHandler(irdImageToolStripColori_ImageBoxChanged);
         }
 

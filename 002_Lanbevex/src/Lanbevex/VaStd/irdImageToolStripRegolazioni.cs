@@ -23,7 +23,7 @@ namespace Lanbevex.VaStd
             spbrContrasto.ProgressBar.MouseMove += new System.Windows.Forms.MouseEventHandler(spbrContrasto_MouseMove);
             spbrContrasto.ProgressBar.MouseDown += new System.Windows.Forms.MouseEventHandler(spbrContrasto_MouseDown);
             sbtnScalaDiGrigi.Click += new EventHandler(sbtnScalaDiGrigi_Click);
-            spicColore.Click += new EventHandler(spicColore_Click);
+            spicColore.PictureBox.Click += new EventHandler(spicColore_Click);
             sbtnBiancoNero.Click += new EventHandler(sbtnBiancoNero_Click);
             sbtnUsaColore.Click += new EventHandler(sbtnUsaColore_Click);
             sbtnUsaColore.Checked = true;
