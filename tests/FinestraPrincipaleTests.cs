@@ -144,14 +144,22 @@ namespace Tests
 			Assert.Equal(new Size(60, 50), box.ImageSize);
 			box.Annulla();
 
-			Premi("irdImageToolStripTool21", "sbtnRuotaOrario");
-			Assert.Equal(Color.Red.ToArgb(), Immagine.GetPixel(19, 0).ToArgb());
-			Premi("irdImageToolStripTool21", "sbtnRuotaAntiorario");
-			Assert.Equal(Color.Red.ToArgb(), Immagine.GetPixel(0, 0).ToArgb());
+			// A picture as opened (drawn through Graphics) is flipped, and undo brings it back.
+			box.ApriRaster(file);
 			Premi("irdImageToolStripTool21", "sbtnCapovolgiOrizzontalmente");
 			Assert.Equal(Color.Red.ToArgb(), Immagine.GetPixel(29, 0).ToArgb());
+			box.Annulla();
+			Assert.Equal(Color.Red.ToArgb(), Immagine.GetPixel(0, 0).ToArgb());
 			Premi("irdImageToolStripTool21", "sbtnCapovolgiVerticalmente");
-			Assert.Equal(Color.Red.ToArgb(), Immagine.GetPixel(29, 19).ToArgb());
+			Assert.Equal(Color.Red.ToArgb(), Immagine.GetPixel(0, 19).ToArgb());
+
+			// The picture box takes the rotated size at once.
+			Premi("irdImageToolStripTool21", "sbtnRuotaOrario");
+			Assert.Equal(Color.Red.ToArgb(), Immagine.GetPixel(0, 0).ToArgb());
+			Assert.Equal(new Size(20, 30), pic.Size);
+			Premi("irdImageToolStripTool21", "sbtnRuotaAntiorario");
+			Assert.Equal(Color.Red.ToArgb(), Immagine.GetPixel(0, 19).ToArgb());
+			Assert.Equal(new Size(30, 20), pic.Size);
 		}
 
 		[Fact]

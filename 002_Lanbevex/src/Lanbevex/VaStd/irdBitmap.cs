@@ -366,7 +366,11 @@ namespace Lanbevex.VaStd
             try
             {
                 this.eccezione = null;
-                this.bmpImmagineCorrente.RotateFlip(RotateFlipType.RotateNoneFlipX);
+                // libgdiplus leaves a bitmap drawn through Graphics as it was when it is flipped
+                // in place, so the flip is made on a clone.
+                Bitmap bmpCapovolta = (Bitmap)this.bmpImmagineCorrente.Clone();
+                bmpCapovolta.RotateFlip(RotateFlipType.RotateNoneFlipX);
+                this.bmpImmagineCorrente = bmpCapovolta;
                 OnImageChanged();
                 return true;
             }
@@ -393,7 +397,9 @@ namespace Lanbevex.VaStd
             {
                 this.eccezione = null;
                 // A 180° turn combined with a horizontal flip gives a vertical flip.
-                this.bmpImmagineCorrente.RotateFlip(RotateFlipType.Rotate180FlipX);
+                Bitmap bmpCapovolta = (Bitmap)this.bmpImmagineCorrente.Clone();
+                bmpCapovolta.RotateFlip(RotateFlipType.Rotate180FlipX);
+                this.bmpImmagineCorrente = bmpCapovolta;
                 OnImageChanged();
                 return true;
             }

@@ -1134,12 +1134,12 @@ namespace Lanbevex.VaStd
         }
 
         /// <summary>
-        /// Rotation swaps width and height but Zoom is not reapplied here, so the picture box keeps
-        /// its previous size until the next zoom change.
+        /// Rotation swaps width and height, so the zoom is reapplied to size the picture box.
         /// </summary>
         public void RuotaSensoOrario()
         {
             ImmagineVisualizzata.RuotaSensoOrario();
+            Zoom = zoom;
             OnImageChanged();
             picImmagine.Invalidate();
         }
@@ -1147,6 +1147,7 @@ namespace Lanbevex.VaStd
         public void RuotaSensoAntiorario()
         {
             ImmagineVisualizzata.RuotaSensoAntiorario();
+            Zoom = zoom;
             OnImageChanged();
             picImmagine.Invalidate();
         }
