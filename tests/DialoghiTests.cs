@@ -99,6 +99,8 @@ namespace Tests
 				Assert.DoesNotContain(Cartella.Campo<DataGridViewColumn>(risultati, "ImgOrig"), griglia.Columns.Cast<DataGridViewColumn>());
 				Cartella.Campo<ToolStripComboBox>(risultati, "scmbVisualizzaImmagini").SelectedIndex = 0;
 				Assert.Contains(Cartella.Campo<DataGridViewColumn>(risultati, "ImgOrig"), griglia.Columns.Cast<DataGridViewColumn>());
+				// A row saved with no image shows an empty image.
+				Assert.IsAssignableFrom<Image>(griglia.Rows[0].Cells["ImgOrig"].FormattedValue);
 
 				string[] righe = Esporta(db, -1);
 				Assert.Equal(3, righe.Length);
@@ -146,10 +148,16 @@ namespace Tests
 				irdImageBox box = Cartella.Campo<irdImageBox>(f, "oirdImageBox");
 				Assert.Equal(new Size(30, 20), box.ImageSize);
 			}
-			using (frmRisultati risultati = new frmRisultati(DbConUnaRiga()))
+			dsDb unaRiga = DbConUnaRiga();
+			using (frmRisultati risultati = new frmRisultati(unaRiga))
 			{
 				risultati.Show();
 				DataGridView griglia = Cartella.Campo<DataGridView>(risultati, "grvRisultati");
+				// A click on the grid's last line adds no row and leaves the window open.
+				Rectangle ultima = griglia.GetCellDisplayRectangle(2, griglia.Rows.Count - 1, false);
+				Cartella.Mouse(griglia, "MouseDown", ultima.X + 5, ultima.Y + 5);
+				Assert.Single(unaRiga.tImmagini.Rows);
+				Assert.True(risultati.Visible);
 				Cartella.Chiama(risultati, "grvRisultati_CellClick", griglia, new DataGridViewCellEventArgs(griglia.Columns["btnApri"].Index, 0));
 				Assert.Equal(DialogResult.Yes, risultati.DialogResult);
 				Assert.Equal("a.jpg", risultati.RigaCorrente.FileName);
@@ -163,7 +171,7 @@ namespace Tests
 			{
 				info.Show();
 				Assert.Equal("Nome applicazione: Lanbevex", Cartella.Campo<Label>(info, "lblNomeApplicazione").Text);
-				Assert.StartsWith("Versione: 1.0.0", Cartella.Campo<Label>(info, "lblVersione").Text);
+				Assert.Equal("Versione: 1.0.0", Cartella.Campo<Label>(info, "lblVersione").Text);
 				Assert.Equal("Tubi & Co", Cartella.Campo<Label>(info, "lblCliente").Text);
 				LinkLabel link = Cartella.Campo<LinkLabel>(info, "lnkWeb");
 				Assert.Equal("mailto:info@software.example", link.Links[1].LinkData);
@@ -211,9 +219,15 @@ namespace Tests
 		[Fact]
 		public void ClosingSavesWhatTheNextStartReads()
 		{
+			string scelta = Directory.CreateDirectory(Path.Combine(Cartella.Lavoro, "scelta")).FullName;
+			frmOpzioni.ImpostazioniSet("PathImgDef", "");
 			using (frmMain f = Cartella.FinestraPrincipale())
 			{
-				Cartella.Campo<irdThumbnail>(f, "oirdThumbnail").Width = 180;
+				irdThumbnail miniature = Cartella.Campo<irdThumbnail>(f, "oirdThumbnail");
+				// With no folder stored, the program's img folder is listed.
+				Assert.Equal(Application.StartupPath + @"\img", miniature.SelectedPath);
+				miniature.Width = 180;
+				miniature.SelectedPath = scelta;
 				dsDb db = Cartella.Campo<dsDb>(f, "odsDb");
 				db.Clear();
 				db.Merge(DbConUnaRiga());
@@ -222,12 +236,16 @@ namespace Tests
 			Assert.Equal("180", frmOpzioni.ImpostazioniGet("oirdThumbnail.Width"));
 			Assert.Equal("Top", frmOpzioni.ImpostazioniGet("irdImageToolStripFile1.Panel"));
 			Assert.NotEqual("", frmOpzioni.ImpostazioniGet("irdImageToolStripCounter1.Row"));
-			typeof(frmMain).GetField("ofrmStart", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new frmStart());
-			using (frmMain f = new frmMain())
-			{
-				Assert.Equal(180, Cartella.Campo<irdThumbnail>(f, "oirdThumbnail").Width);
-				Assert.NotNull(Cartella.Campo<dsDb>(f, "odsDb").tImmagini.FindByFilePathFileName("/foto", "a.jpg"));
-			}
+			// Each next start shows the width and the folder saved by the one before.
+			for (int volta = 0; volta < 2; volta++)
+				using (frmMain f = Cartella.FinestraPrincipale())
+				{
+					irdThumbnail miniature = Cartella.Campo<irdThumbnail>(f, "oirdThumbnail");
+					Assert.Equal(180, miniature.Width);
+					Assert.Equal(scelta, miniature.SelectedPath);
+					Assert.NotNull(Cartella.Campo<dsDb>(f, "odsDb").tImmagini.FindByFilePathFileName("/foto", "a.jpg"));
+					f.Close();
+				}
 		}
 
 		[Fact]

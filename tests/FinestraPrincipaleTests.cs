@@ -45,8 +45,6 @@ namespace Tests
 		public void ThumbnailsListTheJpgFilesAndOpenTheClickedOne()
 		{
 			irdThumbnail miniature = Cartella.Campo<irdThumbnail>(finestra, "oirdThumbnail");
-			Assert.Equal(Application.StartupPath + @"\img", miniature.SelectedPath);
-
 			string cartella = Directory.CreateDirectory(Path.Combine(Cartella.Lavoro, "miniature")).FullName;
 			foreach (string f in Directory.GetFiles(cartella)) File.Delete(f);
 			string prima = Cartella.Immagine(Path.Combine("miniature", "a.jpg"), 40, 30, Color.Green);

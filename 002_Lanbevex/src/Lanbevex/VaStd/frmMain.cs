@@ -60,12 +60,12 @@ namespace Lanbevex.VaStd
         public frmMain()
         {
             // The culture is set before settings are loaded, so stored numbers such as the
-            // thumbnail width are parsed with en-US rules.
+            // thumbnail width are parsed with en-US rules. They are loaded on Load, after the
+            // form's scaling, so the stored width is the width shown.
             InitializeComponent();
             //forza americano 
             System.Windows.Forms.Application.CurrentCulture = new CultureInfo("en-US");
 
-            this.CaricaImpostazioni();
             // Closing the form always saves the layout, the options and the results dataset.
             FormClosing += new FormClosingEventHandler(frmMain_FormClosing);
             WindowState = FormWindowState.Maximized;
@@ -493,7 +493,7 @@ namespace Lanbevex.VaStd
             try
             {
                 string Path = frmOpzioni.ImpostazioniGet("PathImgDef");
-                Path = System.Windows.Forms.Application.StartupPath + @"\img";
+                if (Path == "") Path = System.Windows.Forms.Application.StartupPath + @"\img";
                 oirdThumbnail.SelectedPath = Path;
 
                 // Thumbnail
@@ -594,6 +594,7 @@ namespace Lanbevex.VaStd
 
         private void frmMain_Load(object sender, EventArgs e)
         {
+            this.CaricaImpostazioni();
             // DoEvents lets pending messages run so the main form can paint before the splash form
             // closes.
             System.Windows.Forms.Application.DoEvents();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 
@@ -8,6 +9,8 @@ namespace Lanbevex.VaStd
 {
     public partial class frmRisultati : frmStdOkAnnulla
     {
+        private static readonly Image immagineVuota = new Bitmap(1, 1);
+
         public frmRisultati(dsDb DB)
         {
             InitializeComponent();
@@ -23,6 +26,15 @@ namespace Lanbevex.VaStd
 
             ImgOrig.ImageLayout = DataGridViewImageCellLayout.Zoom;
             ImgAtt.ImageLayout = DataGridViewImageCellLayout.Zoom;
+            // A row saved without an image shows an empty cell: Mono's image cell cannot convert
+            // DBNull.
+            grvRisultati.CellFormatting += delegate(object sender, DataGridViewCellFormattingEventArgs e)
+            {
+                if (e.Value == DBNull.Value && e.DesiredType == typeof(Image)) { e.Value = immagineVuota; e.FormattingApplied = true; }
+            };
+            // Mono's grid adds two rows for one click on the new-row line and commits the first
+            // with no key, so there rows are not added by hand.
+            grvRisultati.AllowUserToAddRows = Type.GetType("Mono.Runtime") == null;
             // Setting index 1 raises SelectedIndexChanged, so the form opens with the image
             // columns removed and rows at the short height.
             scmbVisualizzaImmagini.SelectedIndex = 1;
