@@ -145,13 +145,27 @@ namespace Tests
 				DataTable t = ds.Tables["T"];
 				Rectangle cella = new Rectangle(0, 0, 100, 20);
 
-				BoolValueChangedEventArgs cambio = null;
-				attivo.BoolValueChanged += (s, e) => cambio = e;
-				Cartella.Chiama(attivo, "Edit", cm, 0, cella, false, null, true);
-				// The event reports the row and the value now stored. (Mono's own Edit already
-				// toggles the cell, so there the two toggles cancel out.)
-				Assert.Equal(0, cambio.Row);
-				Assert.Equal(t.Rows[0]["Attivo"], cambio.BoolValue);
+				// Showing the grid edits its current cell, row 0 of the bool column, and flips nothing.
+				Assert.Equal(false, t.Rows[0]["Attivo"]);
+				var cambi = new System.Collections.Generic.List<BoolValueChangedEventArgs>();
+				attivo.BoolValueChanged += (s, e) => cambi.Add(e);
+				// One click toggles the stored value once, and it stays when the current cell moves.
+				Rectangle riga1 = griglia.GetCellBounds(1, 0);
+				Cartella.Mouse(griglia, "MouseDown", riga1.X + riga1.Width / 2, riga1.Y + riga1.Height / 2);
+				Application.DoEvents();
+				Assert.Equal(1, cambi.Count);
+				Assert.Equal(1, cambi[0].Row);
+				Assert.Equal(false, cambi[0].BoolValue);
+				// A second click on the cell now being edited toggles it back.
+				Cartella.Mouse(griglia, "MouseDown", riga1.X + riga1.Width / 2, riga1.Y + riga1.Height / 2);
+				griglia.Refresh();
+				Assert.Equal(2, cambi.Count);
+				Assert.Equal(true, t.Rows[1]["Attivo"]);
+				Cartella.Mouse(griglia, "MouseDown", riga1.X + riga1.Width / 2, riga1.Y + riga1.Height / 2);
+				griglia.Refresh();
+				griglia.CurrentCell = new DataGridCell(0, 3);
+				Assert.Equal(3, cambi.Count);
+				Assert.Equal(false, t.Rows[1]["Attivo"]);
 
 				ComboBox combo = griglia.Controls.OfType<ComboBox>().Single();
 				Cartella.Chiama(tipo, "Edit", cm, 0, cella, false, null, true);
@@ -187,6 +201,32 @@ namespace Tests
 				Assert.Equal(Color.FromArgb(255, 225, 225).ToArgb(), dipingi(avanzamento, 0).GetPixel(90, 2).ToArgb());
 				Assert.Equal(Color.White.ToArgb(), dipingi(avanzamento, 1).GetPixel(90, 2).ToArgb());
 				Assert.NotEqual(Color.White.ToArgb(), dipingi(avanzamento, 1).GetPixel(10, 2).ToArgb());
+			}
+		}
+
+		[Fact]
+		public void ComboColumnOpensOnTheStoredItemOfANumericKey()
+		{
+			using (Form f = new Form())
+			{
+				DataTable livelli = new DataTable();
+				livelli.Columns.Add("Codice", typeof(int));
+				livelli.Columns.Add("Nome", typeof(string));
+				livelli.Rows.Add(1, "Uno");
+				livelli.Rows.Add(2, "Due");
+				DataTable t = new DataTable("T");
+				t.Columns.Add("Livello", typeof(int));
+				t.Rows.Add(2);
+				asDataGridComboBoxColumn livello = new asDataGridComboBoxColumn(livelli, "Nome", "Codice") { MappingName = "Livello" };
+				DataGridTableStyle stile = new DataGridTableStyle { MappingName = "T" };
+				stile.GridColumnStyles.Add(livello);
+				AsDataGrid griglia = new AsDataGrid { Dock = DockStyle.Fill };
+				griglia.TableStyles.Add(stile);
+				griglia.DataSource = t;
+				f.Controls.Add(griglia);
+				f.Show();
+				Cartella.Chiama(livello, "Edit", griglia.BindingContext[t], 0, new Rectangle(0, 0, 100, 20), false, null, true);
+				Assert.Equal("Due", griglia.Controls.OfType<ComboBox>().Single().Text);
 			}
 		}
 
@@ -233,7 +273,54 @@ namespace Tests
 				Assert.Equal("Apri", barra.MenuPulsante(file)[0].Text);
 				Assert.Empty(file.MenuItems);
 				Assert.NotNull(barra.Controls.OfType<PictureBox>().Single().Image);
+				// Opening a button's menu first ends any open menu through user32's EndMenu.
+				Assert.Equal(1u, AsWin32Api.EndMenu());
 			}
+		}
+
+		[Fact]
+		public void MenuBarArrowsBringTheLastButtonIntoView()
+		{
+			using (Form f = new Form { Size = new Size(200, 100) })
+			{
+				MainMenu menu = new MainMenu();
+				foreach (string voce in new[] { "File", "Modifica", "Visualizza", "Strumenti", "Finestra", "Aiuto" })
+					menu.MenuItems.Add(voce).MenuItems.Add("Voce");
+				f.Menu = menu;
+				AsMenuBar barra = new AsMenuBar { Dock = DockStyle.Top, Height = 24 };
+				f.Controls.Add(barra);
+				f.Show();
+				barra.Init();
+				Panel centrale = barra.Controls.OfType<Panel>().Single();
+				Button ultimo = centrale.Controls.OfType<AsMenuBarButton>().OrderBy(b => b.Left).Last();
+				Button destra = Cartella.Campo<AsMenuBarButton>(barra, "btnScorriDestra");
+				Assert.True(ultimo.Right > centrale.Width);
+				int prima = ultimo.Left;
+				for (int volte = 0; destra.Enabled && volte < 50; volte++)
+					Cartella.Chiama(barra, "pulsanteDestra_Click", destra, EventArgs.Empty);
+				Assert.True(ultimo.Right <= centrale.Width);
+				Assert.Equal(0, (prima - ultimo.Left) % 30);
+				Cartella.Chiama(barra, "pulsanteSinistra_Click", destra, EventArgs.Empty);
+				Assert.True(Cartella.Campo<AsMenuBarButton>(barra, "btnScorriSinistra").Enabled);
+			}
+		}
+
+		[Fact]
+		public void AProgramWithAMenuBarEndsWhenItsWindowCloses()
+		{
+			System.Threading.Thread programma = new System.Threading.Thread(() =>
+			{
+				Form f = new Form { Menu = new MainMenu() };
+				f.Menu.MenuItems.Add("File");
+				AsMenuBar barra = new AsMenuBar { Dock = DockStyle.Top, Height = 24 };
+				f.Controls.Add(barra);
+				barra.Init();
+				f.Shown += (s, e) => f.Close();
+				Application.Run(f);
+			}) { IsBackground = true };
+			programma.SetApartmentState(System.Threading.ApartmentState.STA);
+			programma.Start();
+			Assert.True(programma.Join(20000));
 		}
 
 		[Fact]

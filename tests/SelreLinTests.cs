@@ -42,10 +42,10 @@ namespace Tests
 				Installa(null);
 				Assert.Null(Registry.LocalMachine.OpenSubKey(Prodotto));
 
-				Installa("Mario Rossi");
+				Installa("Niccolò Rè 😀");
 				using (RegistryKey k = Registry.LocalMachine.OpenSubKey(Prodotto))
 				{
-					Assert.Equal("Mario Rossi", k.GetValue("User"));
+					Assert.Equal("Niccolò Rè 😀", k.GetValue("User"));
 					Assert.Equal("Tubi Srl", k.GetValue("Organization"));
 					Assert.Equal("ABC-123", k.GetValue("Serial"));
 				}

@@ -31,6 +31,7 @@ namespace MivaLor
 		private bool _beingEdited				= false;
 		private bool _edit					= false;
 		private bool _primo_primo_Edit		= true;
+		private bool _premuto					= false;
 		
 		[DllImport("user32.dll")]
 		private static extern short GetKeyState(int nVirtKey);
@@ -49,19 +50,40 @@ namespace MivaLor
 			}
 		}
 
+		/// <summary>
+		/// Each click on a cell of this column, or space on its current cell, arms one toggle: the
+		/// grid may call Edit and Paint several times for the same press, and Edit also runs when
+		/// the current cell only moves there.
+		/// </summary>
+		protected override void SetDataGridInColumn(DataGrid value)
+		{
+			base.SetDataGridInColumn(value);
+			if(value == null) return;
+			value.MouseDown += delegate(object sender, MouseEventArgs e)
+			{
+				DataGrid.HitTestInfo hti = value.HitTest(e.X, e.Y);
+				_premuto = hti.Type == DataGrid.HitTestType.Cell && hti.Column == this.DataGridTableStyle.GridColumnStyles.IndexOf(this);
+			};
+			value.KeyDown += delegate(object sender, KeyEventArgs e)
+			{
+				_premuto = e.KeyCode == Keys.Space && value.CurrentCell.ColumnNumber == this.DataGridTableStyle.GridColumnStyles.IndexOf(this);
+				if(_premuto) value.Invalidate(value.GetCellBounds(value.CurrentCell));
+			};
+		}
+
 		protected override void Edit(CurrencyManager source, int rowNum, 
 			Rectangle bounds, bool readOnly, string instantText, bool cellIsVisible)
 		{
-			// _lockValue stops the next Paint from toggling again for the same activation, since
-			// Edit already flips the value below.
-			_lockValue = true;
 			_beingEdited = true;
-			base.Edit(source, rowNum, bounds, readOnly, instantText, cellIsVisible);
-			// _edit makes the first Paint of this edit skip its toggle; only later repaints while
-			// the mouse or space is still down flip the value.
-			_edit = true;
 			_SaveRow = rowNum;
-			LanciaEvento(source, rowNum, this._SaveValue);
+			// A click that makes this cell current flips it here; the base column then starts its
+			// edit from the stored value.
+			if(_premuto)
+			{
+				_premuto = false;
+				LanciaEvento(source, rowNum, this._SaveValue);
+			}
+			base.Edit(source, rowNum, bounds, readOnly, instantText, cellIsVisible);
 		}
 
 		protected override void Paint(Graphics g, Rectangle bounds, 
@@ -69,36 +91,15 @@ namespace MivaLor
 			Brush backBrush, Brush foreBrush, 
 			bool alignToRight)
 		{
-			Point p = this.DataGridTableStyle.DataGrid.PointToClient(Control.MousePosition);
-			DataGrid grid = this.DataGridTableStyle.DataGrid;
-			bool editactive = ( Control.MouseButtons == MouseButtons.Left 
-				&& grid.GetCellBounds(grid.CurrentCell).Contains(p));
-			// GetKeyState returns a negative short while the key is held, so a space press counts
-			// as an ongoing edit like a left click inside the current cell.
-			bool still_in_edit = (grid.Focused && (editactive || GetKeyState(VK_SPACE) < 0));
-
-			if(!this._lockValue && this._beingEdited)
+			// A press on the cell already being edited flips it once, on the first paint of the
+			// edited row after it. Paint runs for every row, so only the row saved by Edit may
+			// toggle; the base column then starts again from the stored value.
+			if(this._premuto && this._beingEdited && this._SaveRow == rowNum)
 			{
-				// Paint runs for every row, so only the row saved by Edit may toggle.
-				if(still_in_edit && this._SaveRow == rowNum)
-				{
-					if(!this._edit)
-					{
-						this._SaveValue = !this._SaveValue;
-						LanciaEvento(source, rowNum, this._SaveValue);
-					}
-					else
-					{
-						this._edit = false;
-					}
-				}
-			}
-
-			// The lock is released only after the edited row has painted once, so other rows'
-			// repaints never clear it early.
-			if(this._SaveRow == rowNum)
-			{
-				this._lockValue = false;
+				this._premuto = false;
+				this._SaveValue = !this._SaveValue;
+				LanciaEvento(source, rowNum, this._SaveValue);
+				base.Edit(source, rowNum, bounds, false, null, true);
 			}
 
 			base.Paint(g, bounds, source, rowNum, backBrush, foreBrush, alignToRight);
@@ -107,14 +108,12 @@ namespace MivaLor
 		protected override bool Commit(CurrencyManager dataSource, int rowNum)
 		{
 			// Commit ends the edit so that repaints after it cannot toggle the committed value.
-			this._lockValue = true;
 			this._beingEdited = false;
 			return base.Commit(dataSource,rowNum);
 		}
 
 		private void LanciaEvento(CurrencyManager source, int rowNum, bool Valore)
 		{
-			this._lockValue = false;
 			bool recordvalue;
 			// The stored value is inverted from its string form: "false" in any case becomes true,
 			// and anything else, DBNull included, becomes false. The Valore argument is not used.

@@ -64,11 +64,9 @@ namespace MivaLor
 		{
 			if( disposing )
 			{
-				// Pending messages are pumped before and after stopping the timer so that a queued
-				// Tick does not run on a disposing bar.
-				Application.DoEvents();
+				// No messages are pumped here: a quit still queued would be taken from the
+				// program's message loop, which would never end.
 				tmrMenu.Stop();
-				Application.DoEvents();
 				tmrMenu.Dispose();
 				
 				// Svuota la collection
@@ -242,17 +240,18 @@ namespace MivaLor
 		private void pulsanteSinistra_Click(object sender, System.EventArgs e)
 		{
 			x-=DeltaX;
-			// The offset stops at 0 on the left; the right side is bounded only by the panel's own
-			// scroll clamping, so x may grow past it.
+			// The offset stops at 0 on the left; on the right the arrow turns off once the last
+			// button is in view.
 			if(x<0)x=0;
-			pnlCentrale.AutoScrollPosition=new Point(x,0);
+			// A plain panel does not scroll: a negative left padding moves the docked buttons.
+			pnlCentrale.Padding=new Padding(-x,0,0,0);
 			this.AbilitazionePulsantiScorrimento();
 		}
 
 		private void pulsanteDestra_Click(object sender, System.EventArgs e)
 		{
 			x+=DeltaX;
-			pnlCentrale.AutoScrollPosition=new Point(x,0);
+			pnlCentrale.Padding=new Padding(-x,0,0,0);
 			this.AbilitazionePulsantiScorrimento();
 		}				
 
@@ -325,7 +324,7 @@ namespace MivaLor
 			{
 							
 				// Se il pulsante è raggiungibile spostando la barra a sinistra
-				if(MaxLarghezza+pnlCentrale.AutoScrollPosition.X>pnlCentrale.Width)
+				if(MaxLarghezza+pnlCentrale.DisplayRectangle.X>pnlCentrale.Width)
 				{
 					// Abilita il pulsante
 					btnScorriDestra.Enabled=true;
@@ -339,7 +338,7 @@ namespace MivaLor
 				}
 				
 				// Se il pulsante sinistro di scorrimento è raggiungibile
-				if(pnlCentrale.AutoScrollPosition.X<0)
+				if(pnlCentrale.DisplayRectangle.X<0)
 				{
 					// Abilita il pulsante
 					btnScorriSinistra.Enabled=true;

@@ -186,13 +186,12 @@ namespace MivaLor
 			combo.Bounds = rect;
 			combo.RightToLeft = DataGridTableStyle.DataGrid.RightToLeft;
 			combo.Visible = visible;
-			string valore;
-			valore = GetText(GetColumnValueAtRow(cm, row));
 			try 
 			{
-				// The row value is matched as a string against the value member; if this throws,
-				// the error is ignored and the previous selection stays.
-				combo.SelectedValue = valore;
+				// The row value itself is matched against the value member, so a numeric key
+				// finds its item; if this throws, the error is ignored and the previous selection
+				// stays.
+				combo.SelectedValue = GetColumnValueAtRow(cm, row);
 			}
 			catch 
 			{
