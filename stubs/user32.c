@@ -1,10 +1,5 @@
-/* Stand-in for the Windows user32.dll, with only the members MivaLor calls.
- * A plain desktop: no key is ever held down and there is no open menu to end. */
-
-short GetKeyState(int nVirtKey)
-{
-    return 0;
-}
+/* Stand-in for the Windows user32.dll, with only the member MivaLor calls.
+ * A plain desktop: there is no open menu to end. */
 
 unsigned int EndMenu(void)
 {

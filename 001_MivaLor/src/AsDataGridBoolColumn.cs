@@ -27,14 +27,9 @@ namespace MivaLor
 		// Variabili di classe
 		private bool _SaveValue				= false;
 		private int _SaveRow					= -1;
-		private bool _lockValue				= false;
 		private bool _beingEdited				= false;
-		private bool _edit					= false;
 		private bool _primo_primo_Edit		= true;
 		private bool _premuto					= false;
-		
-		[DllImport("user32.dll")]
-		private static extern short GetKeyState(int nVirtKey);
 
 		public event BoolValueChangedEventHandler BoolValueChanged 
 		{
