@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Lanbevex.VaStd;
 using Xunit;
@@ -286,6 +287,45 @@ namespace Tests
 			int righe = db.tImmagini.Rows.Count;
 			Assert.Equal(1, Cartella.Rispondi(DialogResult.No, () => Premi("irdImageToolStripCounter1", "sbtnSalva")));
 			Assert.Equal(righe, db.tImmagini.Rows.Count);
+		}
+
+		[Fact]
+		public void CounterIgnoresThePaddingAtTheEndOfEachRow()
+		{
+			var risposte = new System.Collections.Generic.List<string>();
+			foreach (int larghezza in new[] { 186, 188 })
+			{
+				Bitmap b = new Bitmap(larghezza, 132);
+				using (Graphics g = Graphics.FromImage(b))
+				{
+					g.Clear(Color.Black);
+					for (int i = 0; i < 3; i++)
+						for (int j = 0; j < 2; j++)
+						{
+							int cx = 48 + i * 36 + j * 18, cy = 50 + j * 31;
+							g.FillEllipse(Brushes.White, cx - 18, cy - 18, 36, 36);
+							g.FillEllipse(Brushes.Black, cx - 14, cy - 14, 28, 28);
+						}
+				}
+				string file = Path.Combine(Cartella.Lavoro, "padding" + larghezza + ".bmp");
+				b.Save(file, ImageFormat.Bmp);
+				box.ApriRaster(file);
+
+				// the heap the locked buffers come from holds zeros, which read as black marks
+				int dimensione = (larghezza * 3 + 3) / 4 * 4 * 132;
+				IntPtr[] blocchi = new IntPtr[64];
+				for (int k = 0; k < blocchi.Length; k++)
+				{
+					blocchi[k] = Marshal.AllocHGlobal(dimensione);
+					Marshal.Copy(new byte[dimensione], 0, blocchi[k], dimensione);
+				}
+				foreach (IntPtr blocco in blocchi)
+					Marshal.FreeHGlobal(blocco);
+
+				Premi("irdImageToolStripCounter1", "sbtnAvviaConteggio");
+				risposte.Add(Voce<ToolStripItem>("irdImageToolStripCounter1", "slblRisultato").Text);
+			}
+			Assert.Equal(risposte[1], risposte[0]);
 		}
 
 		[Fact]

@@ -197,9 +197,9 @@ namespace Lanbevex.VaStd
 			//generazione del threshold adattativo
 			Adaptative(bm2, lum);
 
-			//i canali di disegno vengono riempiti di bianco
-			Memory.Set(lum1, 0xff, 3*width, height, offset);
-			Memory.Set(lum2, 0xff, 3*width, height, offset);
+			//i canali di disegno vengono riempiti di bianco, bordo di riga compreso, che i filtri leggono
+			Memory.Set(lum1, 0xff, stride, height, 0);
+			Memory.Set(lum2, 0xff, stride, height, 0);
 
 			byte *lumS = lum1;
 			byte *lumN1 = lum2;
