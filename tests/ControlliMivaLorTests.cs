@@ -47,8 +47,11 @@ namespace Tests
 				box.SizeMode = AsPictureBoxSizeMode.Adatta;
 				Assert.Equal(new Size(300, 150), box.Image.Size);
 				Assert.Equal(PictureBoxSizeMode.CenterImage, ((PictureBox)box).SizeMode);
+				Image adattata = box.Image;
 				box.Size = new Size(100, 300);
 				Assert.Equal(new Size(100, 50), box.Image.Size);
+				// The fitted copy that a new one replaces is released.
+				Assert.Throws<ArgumentException>(() => adattata.Width);
 
 				box.SizeMode = AsPictureBoxSizeMode.Centra;
 				Assert.Same(immagine, box.Image);
@@ -81,6 +84,25 @@ namespace Tests
 			Assert.Equal("40", numero.Text);
 			numero.Valore = 70;
 			Assert.Equal(70, numero.Valore);
+
+			// Text is checked, read and shown in the format of the UI culture, whatever the
+			// regional one, currency symbol included.
+			System.Globalization.CultureInfo regionale = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Globalization.CultureInfo interfaccia = System.Threading.Thread.CurrentThread.CurrentUICulture;
+			try
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("it-IT");
+				System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en-US");
+				AsNumericBox importo = new AsNumericBox { Formato = "C" };
+				importo.Text = "1.5";
+				Assert.Equal("$1.50", importo.Text);
+				Assert.Equal(1.5, importo.Valore);
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = regionale;
+				System.Threading.Thread.CurrentThread.CurrentUICulture = interfaccia;
+			}
 		}
 
 		[Fact]
@@ -173,6 +195,11 @@ namespace Tests
 				combo.SelectedValue = "1";
 				Assert.True((bool)Cartella.Chiama(tipo, "Commit", cm, 0));
 				Assert.Equal("1", t.Rows[0]["Tipo"]);
+				// A value that matches no item, left unchosen, is stored as no value.
+				t.Rows[1]["Tipo"] = "9";
+				Cartella.Chiama(tipo, "Edit", cm, 1, cella, false, null, true);
+				Assert.True((bool)Cartella.Chiama(tipo, "Commit", cm, 1));
+				Assert.Equal(DBNull.Value, t.Rows[1]["Tipo"]);
 				ArrayList elenco = new ArrayList { new Voce { Nome = "Tre", Codice = "3" } };
 				tipo.ArrayList = elenco;
 				Assert.Same(elenco, tipo.DataSource);
@@ -183,6 +210,16 @@ namespace Tests
 				picker.Value = new DateTime(2030, 5, 6);
 				Assert.True((bool)Cartella.Chiama(scadenza, "Commit", cm, 1));
 				Assert.Equal(new DateTime(2030, 5, 6), ((DateTime)t.Rows[1]["Scadenza"]).Date);
+				// A cell with no date, shown as the null text, opens the picker unchecked; undoing
+				// that edit leaves it so, and a date typed into it is shown.
+				t.Rows[0]["Scadenza"] = DBNull.Value;
+				Cartella.Chiama(scadenza, "Edit", cm, 0, cella, false, null, true);
+				Assert.False(picker.Checked);
+				Cartella.Chiama(scadenza, "Abort", 0);
+				Assert.False(picker.Checked);
+				Cartella.Chiama(scadenza, "UpdateUI", cm, 0, "2031-02-03");
+				Assert.Equal(new DateTime(2031, 2, 3), picker.Value.Date);
+				t.Rows[0]["Scadenza"] = new DateTime(2000, 1, 1);
 
 				Func<DataGridColumnStyle, int, Bitmap> dipingi = (colonna, riga) =>
 				{
@@ -246,6 +283,11 @@ namespace Tests
 				Assert.Equal(2, t.Rows.Count);
 				Assert.Equal("y", t.Rows[1]["A"]);
 				Assert.Equal(false, t.Rows[1]["B"]);
+				// The line end that closes copied rows adds no row.
+				Clipboard.SetDataObject("z\ttrue\r\n", true);
+				Cartella.Chiama(griglia, "OnKeyUp", new KeyEventArgs(Keys.Control | Keys.V));
+				Assert.Equal(3, t.Rows.Count);
+				Assert.Equal("z", t.Rows[2]["A"]);
 			}
 		}
 

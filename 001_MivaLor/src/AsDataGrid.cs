@@ -40,18 +40,8 @@ namespace MivaLor
 
 		}
 		
-		/// <summary>
-		/// A right mouse button release shows the context menu at the cursor, in grid coordinates.
-		/// </summary>
-		protected override void OnMouseUp(System.Windows.Forms.MouseEventArgs e)
-		{
-			if(e.Button==MouseButtons.Right)
-			{
-				this.ContextMenu.Show(this,new Point(e.X,e.Y));
-			}
-
-			base.OnMouseUp(e);
-		}
+		// A right mouse button release shows the context menu at the cursor: the control does it
+		// for its ContextMenu, so the grid shows it no second time.
 		
 		private void ContextMenu_Popup(object sender, System.EventArgs e)
 		{
@@ -183,10 +173,9 @@ namespace MivaLor
 					}
 		
 					// Copia i dati delle colonne da incollare in un array
-					datiClipboardString=datiClipboardString.Replace("\r\n","\r");
+					datiClipboardString=datiClipboardString.Replace("\r\n","\r").TrimEnd('\r');
 					// "\r\n" is reduced to "\r" first so that both Windows and bare-CR line ends
-					// split the same way. A trailing line end yields one final empty line, which
-					// still gets a row.
+					// split the same way. The line end that closes copied rows adds no row.
 					string[] ArrayRigheDaInserire=datiClipboardString.Split('\r');
 					
 					// Scansiona le righe da incollare

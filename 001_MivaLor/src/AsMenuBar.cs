@@ -68,6 +68,8 @@ namespace MivaLor
 				// program's message loop, which would never end.
 				tmrMenu.Stop();
 				tmrMenu.Dispose();
+				tmrScorriAuto.Stop();
+				tmrScorriAuto.Dispose();
 				
 				// Svuota la collection
 				if(this.Controls != null)
@@ -176,6 +178,7 @@ namespace MivaLor
 				// Width is the measured text plus 6 pixels; a 40.7 pixel caption gives a 46 pixel
 				// button.
 				int larghezza=(int)g.MeasureString(miMain.Text,btnMain.Font).Width;
+				g.Dispose();
 				btnMain.Width=larghezza+6;
 				btnMain.Top=0;
 				btnMain.Text=miMain.Text;
@@ -295,8 +298,8 @@ namespace MivaLor
 		
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			// Se è in run time
-			if(!this.DesignMode)
+			// Se è in run time, con la barra costruita da Init
+			if(!this.DesignMode && pnlCentrale!=null)
 			{
 				this.AbilitazionePulsantiScorrimento();	
 				// The panel's region is reset on each paint to keep a 2 pixel margin, leaving the
@@ -312,8 +315,10 @@ namespace MivaLor
 			{
 			
 				// Disegna le 2 linee colorate
-				e.Graphics.DrawLines(new Pen(AsColor.GetColoreLuceChiara(this.BackColor),1),new Point[]{new Point(0,1),new Point(this.Width,1)});				
-				e.Graphics.DrawLines(new Pen(AsColor.GetColoreOmbraScura(this.BackColor),1),new Point[]{new Point(0,this.Height-1),new Point(this.Width,this.Height-1)});
+				using(Pen chiara=new Pen(AsColor.GetColoreLuceChiara(this.BackColor),1))
+					e.Graphics.DrawLines(chiara,new Point[]{new Point(0,1),new Point(this.Width,1)});				
+				using(Pen scura=new Pen(AsColor.GetColoreOmbraScura(this.BackColor),1))
+					e.Graphics.DrawLines(scura,new Point[]{new Point(0,this.Height-1),new Point(this.Width,this.Height-1)});
 			}
 		}	
 		

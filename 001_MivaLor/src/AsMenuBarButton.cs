@@ -36,7 +36,9 @@ namespace MivaLor
             if (this.DisegnaBordo)
             {
                 Rectangle RettangoloCircostritto = new Rectangle(3, 3, this.Width - 6, this.Height - 6);
-                e.Graphics.DrawPath(new Pen(this.ForeColor, 1f), this.RettangoloSmussato(RettangoloCircostritto, 2));
+                using (Pen penna = new Pen(this.ForeColor, 1f))
+                using (GraphicsPath contorno = this.RettangoloSmussato(RettangoloCircostritto, 2))
+                    e.Graphics.DrawPath(penna, contorno);
             }
             // The region is reset on every paint, so it follows the current Width and Height after
             // a resize.
@@ -45,6 +47,8 @@ namespace MivaLor
         protected override void OnGotFocus(EventArgs e)
         {
             this.DisegnaBordo = true;
+            this.Invalidate();
+            base.OnGotFocus(e);
         }
         protected override void OnLostFocus(EventArgs e)
         {
@@ -76,9 +80,9 @@ namespace MivaLor
             if (raggio >= 1)
             {
                 path.AddArc(new Rectangle(rettangoloCircoscritto.Left, rettangoloCircoscritto.Top, raggio * 2, raggio * 2), 180f, 90f);
-                path.AddArc(new Rectangle((rettangoloCircoscritto.Width - raggio) - 1, rettangoloCircoscritto.Top, raggio * 2, raggio * 2), 270f, 90f);
-                path.AddArc(new Rectangle((rettangoloCircoscritto.Width - raggio) - 1, (rettangoloCircoscritto.Height - raggio) - 1, raggio * 2, raggio * 2), 0f, 90f);
-                path.AddArc(new Rectangle(rettangoloCircoscritto.Left, (rettangoloCircoscritto.Height - raggio) - 1, raggio * 2, raggio * 2), 90f, 90f);
+                path.AddArc(new Rectangle((rettangoloCircoscritto.Right - raggio * 2) - 1, rettangoloCircoscritto.Top, raggio * 2, raggio * 2), 270f, 90f);
+                path.AddArc(new Rectangle((rettangoloCircoscritto.Right - raggio * 2) - 1, (rettangoloCircoscritto.Bottom - raggio * 2) - 1, raggio * 2, raggio * 2), 0f, 90f);
+                path.AddArc(new Rectangle(rettangoloCircoscritto.Left, (rettangoloCircoscritto.Bottom - raggio * 2) - 1, raggio * 2, raggio * 2), 90f, 90f);
                 path.CloseFigure();
             }
             else

@@ -52,13 +52,13 @@ namespace MivaLor
 		[Description("Valore numerico"),Category("DorteVel")]
 		public double Valore
 		{
-			set{this.Text=value.ToString();}
+			set{this.Text=value.ToString(nfi);}
 			get{
 				
 				double Valore=0;
 				try
 				{
-					Valore=Double.Parse(this.Text);
+					Valore=Double.Parse(this.Text, NumberStyles.Any, nfi);
 				}
 				catch
 				{
@@ -208,9 +208,9 @@ namespace MivaLor
 				// In questa maniera posso tranquilamente parsare il numero di seguito
 				if(Double.TryParse(TestoOriginale, NumberStyles.Any, nfi, out result))
 				{
-					// This second parse uses the current culture rather than nfi, which can give
-					// another value where the two cultures differ.
-					double valoreDouble = Double.Parse(TestoOriginale, NumberStyles.Any);
+					// The value is parsed, and then formatted, with nfi, the format the text is
+					// checked and typed with.
+					double valoreDouble = result;
 				
 					// Testa i valori massimi e minimi se il controllo utilizza i limiti
 					if(utilizzaLimiti)
@@ -232,7 +232,7 @@ namespace MivaLor
 					this.TestoLimitiValidi=valoreDouble;
 
 					// Applica il formato suisuggerito		
-					TestoOriginale = string.Format("{0:"+strFormato+"}",valoreDouble);
+					TestoOriginale = string.Format(nfi, "{0:"+strFormato+"}",valoreDouble);
 				}
 			}
 			catch (Exception except)

@@ -17,6 +17,10 @@ namespace MivaLor
 		/// </summary>
 		private Image ImmagineOriginale;
 		private AsPictureBoxSizeMode modoVista;
+		/// <summary>
+		/// The bitmap that Adatta last made, disposed when the next one replaces it.
+		/// </summary>
+		private Bitmap ImmagineAdattata;
 
 		#endregion
 
@@ -152,6 +156,8 @@ namespace MivaLor
 								ResizedBitmap = new Bitmap(ImmagineOriginale,(int)((this.Height) * immagineRapporto),this.Height);
 
 							base.Image = ResizedBitmap;
+							if (ImmagineAdattata != null) ImmagineAdattata.Dispose();
+							ImmagineAdattata = ResizedBitmap;
 							base.SizeMode = PictureBoxSizeMode.CenterImage;
 							break;
 						case AsPictureBoxSizeMode.Strech:

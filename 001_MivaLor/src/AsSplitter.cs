@@ -202,6 +202,7 @@ namespace MivaLor
             {
                 if (value)
                 {
+                    if (base.SplitPosition > 0) this.dimensione = base.SplitPosition;
                     base.SplitPosition = 0;
                 }
                 else

@@ -88,7 +88,11 @@ namespace MivaLor
 			get { return SplitPosition == 0; }
 			set 
 			{ 
-				if(value) SplitPosition = 0;
+				if(value)
+				{
+					if(this.SplitPosition>0) this.dimensione = this.SplitPosition;
+					SplitPosition = 0;
+				}
 				else SplitPosition = this.dimensione;
 			}
 		}

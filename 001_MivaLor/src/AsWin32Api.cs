@@ -15,7 +15,7 @@ namespace MivaLor
         public const int MOUSEEVENTF_MIDDLEDOWN = 0x20;   //  middle button down 
         public const int MOUSEEVENTF_MIDDLEUP = 0x40;   //  middle button up 
         public const int MOUSEEVENTF_MOVE = 0x0001;     //  mouse move 
-        public const int MOUSEEVENTF_ABSOLUTE = 0x0000;   //  absolute move 
+        public const int MOUSEEVENTF_ABSOLUTE = 0x8000;   //  absolute move 
 
         public const int KEYEVENTF_KEYDOWN = 0x0000;     //  key down 
         public const int KEYEVENTF_KEYUP = 0x0002;   //  key up 
@@ -31,9 +31,9 @@ namespace MivaLor
         /// SetLastError lets Marshal.GetLastWin32Error read the cause after a false return.
         /// </summary>
         [DllImport("User32", SetLastError = true)]
-        public static extern bool GetMenuInfo(IntPtr hmenu, [In, Out] MENUINFO lpcmi);
+        public static extern bool GetMenuInfo(IntPtr hmenu, ref MENUINFO lpcmi);
         [DllImport("User32", SetLastError = true)]
-        public static extern bool SetMenuInfo(IntPtr hmenu, [In] MENUINFO lpcmi);
+        public static extern bool SetMenuInfo(IntPtr hmenu, [In] ref MENUINFO lpcmi);
 
         /// <summary>
         /// Sequential layout makes the field order the native layout. cbSize must hold the struct
@@ -69,10 +69,13 @@ namespace MivaLor
         public static extern uint EndMenu();
 
         /// <summary>
-        /// The marshalled layout follows this field order, so do not reorder fields.
+        /// The marshalled layout follows this field order, so do not reorder fields. Like Input, it
+        /// starts with the input type and has the size of the native INPUT.
         /// </summary>
+        [StructLayout(LayoutKind.Sequential, Size = 28)]
         public struct Keybdinput
         {
+            public uint type;
             public ushort wVk;
             public ushort wScan;
             public uint dwFlags;

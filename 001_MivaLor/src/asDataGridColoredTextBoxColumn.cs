@@ -22,13 +22,15 @@ namespace MivaLor
                 {
                     // Paints the whole cell white first, so the area right of a partial bar is
                     // blank rather than stale.
-                    base.Paint(g, bounds, source, rowNum, new SolidBrush(Color.White), new SolidBrush(Color.Black), alignToRight);
+                    base.Paint(g, bounds, source, rowNum, Brushes.White, Brushes.Black, alignToRight);
                     int progress = (int)objValue;
                     if (progress <= 1)
                     {
                         backBrush = new SolidBrush(Color.FromArgb(255, 225, 225));
                         foreBrush = new SolidBrush(Color.DarkRed);
                         base.Paint(g, bounds, source, rowNum, backBrush, foreBrush, alignToRight);
+                        backBrush.Dispose();
+                        foreBrush.Dispose();
                     }
                     else if (progress > 1 && progress < 100)
                     {
@@ -38,12 +40,16 @@ namespace MivaLor
                         backBrush = new LinearGradientBrush(bounds, Color.FromArgb(200, 200, 255), Color.FromArgb(20, 20, 128), LinearGradientMode.BackwardDiagonal);
                         foreBrush = new SolidBrush(Color.FromArgb(225, 225, 0));
                         base.Paint(g, skewedRectangle, source, rowNum, backBrush, foreBrush, alignToRight);
+                        backBrush.Dispose();
+                        foreBrush.Dispose();
                     }
                     else
                     {
                         backBrush = new LinearGradientBrush(bounds, Color.FromArgb(200, 255, 200), Color.FromArgb(20, 128, 20), LinearGradientMode.BackwardDiagonal);
                         foreBrush = new SolidBrush(Color.White);
                         base.Paint(g, bounds, source, rowNum, backBrush, foreBrush, alignToRight);
+                        backBrush.Dispose();
+                        foreBrush.Dispose();
                     }
                 }
             }

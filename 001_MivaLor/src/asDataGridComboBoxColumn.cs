@@ -156,9 +156,10 @@ namespace MivaLor
 			try 
 			{
 				object z;
-				// The value member, not the displayed text, is written to the row.
+				// The value member, not the displayed text, is written to the row; no chosen item
+				// writes DBNull.
 				z = combo.SelectedValue;
-				if (NullText.Equals(z))
+				if (z == null || NullText.Equals(z))
 					z = System.Convert.DBNull;
 				SetColumnValueAtRow(cm, row, z);
 			} 
@@ -202,8 +203,7 @@ namespace MivaLor
 			combo.Select(combo.Text.Length, 0);
 			if (combo.Visible)
 				DataGridTableStyle.DataGrid.Invalidate(combo.Bounds);
-			if (ReadOnly) 
-				combo.Enabled = false;
+			combo.Enabled = !ReadOnly && !readOnly;
 			// Raises ColumnStartedEditing only once per edit; EndEdit and ConcedeFocus reset the
 			// flag.
 			if (! blnModificato) { 
@@ -313,11 +313,11 @@ namespace MivaLor
 		protected virtual void PaintText(Graphics g, Rectangle rect,
 			string text, bool alignToRight) 
 		{
-			Brush backBrush = new SolidBrush(
-				DataGridTableStyle.BackColor);
-			Brush foreBrush = new SolidBrush(
-				DataGridTableStyle.ForeColor);
-			PaintText(g, rect, text, backBrush, foreBrush, alignToRight); 
+			using (Brush backBrush = new SolidBrush(
+				DataGridTableStyle.BackColor))
+			using (Brush foreBrush = new SolidBrush(
+				DataGridTableStyle.ForeColor))
+				PaintText(g, rect, text, backBrush, foreBrush, alignToRight); 
 		}
 
 		protected virtual void PaintText(Graphics g, 

@@ -127,10 +127,10 @@ namespace MivaLor
 			this.picker.Visible = visible;
 			string columnValue = GetText(GetColumnValueAtRow(cm, row));
 			// Empty text leaves the picker's previous Checked and Value. Text equal to "(None)"
-			// unchecks it.
+			// or to NullText, which a DBNull cell shows, unchecks it.
 			if(columnValue.Length!=0)
 			{
-				if(columnValue == "(None)")
+				if(columnValue == "(None)" || columnValue == NullText)
 					this.picker.Checked = false;
 				else
 				{
@@ -141,8 +141,7 @@ namespace MivaLor
 			// Repaints the grid area under the picker.
 			if (this.picker.Visible)
 				this.DataGridTableStyle.DataGrid.Invalidate(boundingRectangle);
-			if (this.ReadOnly)
-				this.picker.Enabled = false;
+			this.picker.Enabled = !this.ReadOnly && !readOnly;
 			if(!this.blnModificato)
 			{
 				this.blnModificato=true;
@@ -198,11 +197,9 @@ namespace MivaLor
 		
 		protected override void UpdateUI (CurrencyManager cm,int row,string text)
 		{
-			string columnValue = GetText(GetColumnValueAtRow(cm, row));
-
-			if (text != null)
+			if (text != null && text != NullText)
 			{
-				DateTime textDate = DateTime.Parse(columnValue);
+				DateTime textDate = DateTime.Parse(text);
 
 				this.picker.Value = textDate;
 			}
@@ -256,9 +253,9 @@ namespace MivaLor
 
 		protected virtual void PaintText(Graphics g, Rectangle rect, string text, bool alignToRight) 
 		{
-			Brush backBrush	= new SolidBrush(this.DataGridTableStyle.BackColor);
-			Brush foreBrush	= new SolidBrush(this.DataGridTableStyle.ForeColor);
-			this.PaintText(g, rect, text, backBrush, foreBrush, alignToRight);
+			using(Brush backBrush	= new SolidBrush(this.DataGridTableStyle.BackColor))
+			using(Brush foreBrush	= new SolidBrush(this.DataGridTableStyle.ForeColor))
+				this.PaintText(g, rect, text, backBrush, foreBrush, alignToRight);
 		}
 
 		protected virtual void PaintText(Graphics g, Rectangle rect, string text, Brush backBrush, Brush foreBrush, bool alignToRight) 
@@ -279,12 +276,12 @@ namespace MivaLor
 					format.Alignment = StringAlignment.Center;
 					break;
 			}
-			format.FormatFlags	= StringFormatFlags.NoWrap;
+			format.FormatFlags	|= StringFormatFlags.NoWrap;
 			
 			// A value counts as past against the current date and time, so an earlier time today
 			// is shown in red.
 			if(this.RedIfInPast && text!=NullText && DateTime.Parse(text)<DateTime.Now)
-				foreBrush = new SolidBrush(Color.Red);
+				foreBrush = Brushes.Red;
 
 			g.FillRectangle(backBrush, rect);
 			string finalText = text;
@@ -316,8 +313,8 @@ namespace MivaLor
 
 		private void RollBack()
 		{
-			if(this.originalText == "(None)")
-				this.picker.Value = DateTime.Parse("1/1/0001");
+			if(this.originalText == "(None)" || this.originalText == NullText)
+				this.picker.Checked = false;
 			else 
 				this.picker.Value = DateTime.Parse(this.originalText);
 		}

@@ -85,8 +85,7 @@ namespace MivaLor
             CasellaDiTesto.Focus();
 			if (CasellaDiTesto.Visible)
 				DataGridTableStyle.DataGrid.Invalidate(CasellaDiTesto.Bounds);
-			if (ReadOnly) 
-				CasellaDiTesto.Enabled = false;
+			CasellaDiTesto.Enabled = !ReadOnly && !readOnly;
 			editing = true;
 		}
 
@@ -191,12 +190,12 @@ namespace MivaLor
 		protected virtual void PaintText(Graphics g, Rectangle rect,
 			string text, bool alignToRight) 
 		{
-			Brush backBrush = new SolidBrush(
-				DataGridTableStyle.BackColor);
-			Brush foreBrush = new SolidBrush(
-				DataGridTableStyle.ForeColor);
 			text="*****";
-			PaintText(g, rect, text, backBrush, foreBrush, alignToRight); 
+			using (Brush backBrush = new SolidBrush(
+				DataGridTableStyle.BackColor))
+			using (Brush foreBrush = new SolidBrush(
+				DataGridTableStyle.ForeColor))
+				PaintText(g, rect, text, backBrush, foreBrush, alignToRight); 
 		}
 
 		protected virtual void PaintText(Graphics g, 
