@@ -246,6 +246,20 @@ namespace Tests
 					Assert.NotNull(Cartella.Campo<dsDb>(f, "odsDb").tImmagini.FindByFilePathFileName("/foto", "a.jpg"));
 					f.Close();
 				}
+			// A stored width that is no number loses neither the results nor the width shown.
+			frmOpzioni.ImpostazioniSet("oirdThumbnail.Width", "largo");
+			frmOpzioni.SalvaImpostazioni();
+			Assert.Equal(0, Cartella.Rispondi(DialogResult.OK, () =>
+			{
+				using (frmMain f = Cartella.FinestraPrincipale())
+				{
+					Assert.NotNull(Cartella.Campo<dsDb>(f, "odsDb").tImmagini.FindByFilePathFileName("/foto", "a.jpg"));
+					f.Close();
+				}
+			}));
+			dsDb salvato = new dsDb();
+			salvato.ReadXml("DB.ird");
+			Assert.NotNull(salvato.tImmagini.FindByFilePathFileName("/foto", "a.jpg"));
 		}
 
 		[Fact]
@@ -261,6 +275,18 @@ namespace Tests
 			Assert.Equal("", clsStringhe.CampoDt(DBNull.Value));
 			Assert.Equal(DBNull.Value, clsStringhe.Str2Int("x"));
 			Assert.Equal(12, clsStringhe.Str2Int("12"));
+			Assert.Equal(DBNull.Value, clsStringhe.Str2Int("1.5"));
+			System.Globalization.CultureInfo cultura = System.Threading.Thread.CurrentThread.CurrentCulture;
+			try
+			{
+				// Numbers are read as they are checked, with a dot, whatever the culture.
+				System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("it-IT");
+				Assert.Equal(1.5f, clsStringhe.Str2Float("1.5"));
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = cultura;
+			}
 
 			string cifrato = clsStringhe.Encript("AS123", "chiave");
 			Assert.NotEqual("AS123", cifrato);
@@ -284,6 +310,15 @@ namespace Tests
 				clsRegistro.ChiaveLmScrivi(radice, "Lm", "Valore", "Dato");
 				Assert.Equal("Dato", clsRegistro.ChiaveLmLeggi(radice, "Lm", "Valore"));
 				Assert.Equal("", clsRegistro.ChiaveLmLeggi(radice, "Manca", "Valore"));
+				// The three-argument deletes remove the named value, with nothing to report.
+				clsRegistro.ChiaveCuScrivi(radice, "Cu", "Valore", "Dato");
+				Assert.Equal(0, Cartella.Rispondi(DialogResult.OK, () =>
+				{
+					clsRegistro.ChiaveLmCancella(radice, "Lm", "Valore");
+					clsRegistro.ChiaveCuCancella(radice, "Cu", "Valore");
+				}));
+				Assert.Equal("", clsRegistro.ChiaveLmLeggi(radice, "Lm", "Valore"));
+				Assert.Null(Microsoft.Win32.Registry.CurrentUser.OpenSubKey(radice + @"\Cu").GetValue("Valore"));
 				clsRegistro.ChiaveCuScrivi(radice, "Cu", "Dato");
 				Assert.Equal("Dato", clsRegistro.ChiaveCuLeggi(radice, "Cu"));
 				Assert.Equal(0, clsRegistro.ChiaveCuNumeroSottoChiavi(radice, "Cu"));

@@ -65,6 +65,14 @@ namespace Tests
 			Cartella.Campo<Button>(miniature, "btnAggiorna").PerformClick();
 			Assert.Equal(3, elenco.Items.Count);
 
+			// A folder chosen while another one loads replaces it in the list.
+			string altra = Directory.CreateDirectory(Path.Combine(Cartella.Lavoro, "altra")).FullName;
+			Cartella.Immagine(Path.Combine("altra", "e.jpg"), 20, 10, Color.Green);
+			miniature.BeginInvoke(new Action(() => miniature.SelectedPath = altra));
+			miniature.SelectedPath = cartella + Path.DirectorySeparatorChar;
+			Assert.Equal(new[] { "e.jpg" }, elenco.Items.Cast<ListViewItem>().Select(i => i.Text));
+			miniature.SelectedPath = cartella;
+
 			elenco.Items.Cast<ListViewItem>().First(i => i.Text == "a.jpg").Selected = true;
 			Assert.Equal(1, Cartella.Rispondi(DialogResult.Yes, () => Cartella.Campo<ToolStripMenuItem>(miniature, "smnuCancella").PerformClick()));
 			Assert.False(File.Exists(prima));
@@ -217,6 +225,15 @@ namespace Tests
 			Premi("irdImageToolStripRegolazioni1", "sbtnBiancoNero");
 			Assert.Equal(Color.Black.ToArgb(), Immagine.GetPixel(5, 5).ToArgb());
 
+			// With the colour option on, the contrast turns about the swatch's colour.
+			box.ApriRaster(Cartella.Immagine("regola.bmp", 20, 20, Color.FromArgb(100, 100, 100)));
+			Voce<ToolStripItem>("irdImageToolStripRegolazioni1", "sbtnUsaColore").PerformClick();
+			box.ForeColor = Color.Black;
+			Voce<irdToolStripPicture>("irdImageToolStripRegolazioni1", "spicColore").PictureBox.BackColor = Color.White;
+			Cartella.Mouse(contrasto.ProgressBar, "MouseDown", 0, 0);
+			Cartella.Mouse(contrasto.ProgressBar, "MouseUp", contrasto.ProgressBar.Width * 150 / contrasto.Maximum + 1, 0);
+			Assert.True(Immagine.GetPixel(5, 5).R < 100);
+
 			box.ApriRaster(Cartella.Immagine("grigi.bmp", 20, 20, Color.FromArgb(200, 40, 40)));
 			Premi("irdImageToolStripRegolazioni1", "sbtnScalaDiGrigi");
 			Color grigio = Immagine.GetPixel(5, 5);
@@ -237,6 +254,27 @@ namespace Tests
 				Assert.Equal(1, box.StackAnnullaCount);
 				Assert.NotEqual(Immagine.GetPixel(5, 10).ToArgb(), Immagine.GetPixel(5, 3).ToArgb());
 			}
+
+			// The Hough transform of one edge point is a curve through every angle, one a row.
+			Bitmap punto = new Bitmap(20, 20);
+			using (Graphics g = Graphics.FromImage(punto)) g.Clear(Color.Black);
+			punto.SetPixel(15, 4, Color.White);
+			string puntoFile = Path.Combine(Cartella.Lavoro, "punto.bmp");
+			punto.Save(puntoFile, ImageFormat.Bmp);
+			box.ApriRaster(puntoFile);
+			box.TrasformataHough();
+			Assert.True(Enumerable.Range(0, 20).Count(y => Enumerable.Range(0, 20).Any(x => Immagine.GetPixel(x, y).R > 0)) > 1);
+		}
+
+		[Fact]
+		public void EllipseToolDrawsEachDraggedRectangle()
+		{
+			box.ApriRaster(Cartella.Immagine("ellissi.bmp", 100, 80, Color.Yellow));
+			box.AvviaEllisse();
+			Cartella.Trascina(pic, 10, 10, 50, 40);
+			Cartella.Trascina(pic, 60, 10, 90, 30);
+			Assert.Equal(Color.Black.ToArgb(), Immagine.GetPixel(60, 20).ToArgb());
+			Assert.Equal(2, box.StackAnnullaCount);
 		}
 
 		[Fact]
@@ -344,6 +382,14 @@ namespace Tests
 			box.AdvancedStep -= passo;
 			Assert.True(visibile);
 			Assert.False(stato.Items[1].Visible);
+
+			// A disposed box no longer follows the counter.
+			int passiAltro = 0;
+			irdImageBox altro = new irdImageBox();
+			altro.AdvancedStep += (s, e) => passiAltro++;
+			altro.Dispose();
+			box.ObjCounter();
+			Assert.Equal(0, passiAltro);
 		}
 	}
 }

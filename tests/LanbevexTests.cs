@@ -24,6 +24,12 @@ namespace Tests
 				box.ApriRaster(Cartella.Immagine("avvio.bmp", 40, 30, Color.Red));
 				Assert.Equal(new Size(40, 30), box.ImageSize);
 				Assert.Equal(Color.Red.ToArgb(), ((Bitmap)box.ViewedImage).GetPixel(5, 5).ToArgb());
+
+				// A strip is unbound from its box by setting none.
+				foreach (irdImageToolStripStd barra in contenitore.TopToolStripPanel.Controls.OfType<irdImageToolStripStd>())
+					barra.IrdImageBox = null;
+				// A size strip takes its sizes before it has a box.
+				new irdImageToolStripTool2 { ResizeWidth = 640 };
 			}
 		}
 

@@ -50,16 +50,17 @@ namespace SelreLin
                 try
                 {
                     string Chiave = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Run";
-                    // This is opened for writing, so reading it also needs write access to HKLM.
-                    // Without that access the getter reports an error and returns false.
-                    RegistryKey subkey = Registry.LocalMachine.OpenSubKey(Chiave, true);
-                    // A missing value throws NullReferenceException. The catch block reports it
-                    // through clsGestioneErrori and returns false.
-                    if (subkey.GetValue(Application.ProductName).ToString() != "")
+                    // Opened for reading only, so reading needs no write access to HKLM.
+                    using (RegistryKey subkey = Registry.LocalMachine.OpenSubKey(Chiave))
                     {
-                        return true;
+                        // A missing value throws NullReferenceException. The catch block reports it
+                        // through clsGestioneErrori and returns false.
+                        if (subkey.GetValue(Application.ProductName).ToString() != "")
+                        {
+                            return true;
+                        }
+                        return false;
                     }
-                    return false;
                 }
                 catch (Exception ee)
                 {
@@ -72,18 +73,20 @@ namespace SelreLin
                 try
                 {
                     string Chiave = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Run";
-                    RegistryKey subkey = Registry.LocalMachine.OpenSubKey(Chiave, true);
-                    if (value)
+                    using (RegistryKey subkey = Registry.LocalMachine.OpenSubKey(Chiave, true))
                     {
-                        // The value name is the product name and its data is the executable path.
-                        // This is the entry Windows reads to start programs at logon.
-                        subkey.SetValue(Application.ProductName, Application.ExecutablePath);
-                    }
-                    else
-                    {
-                        // Passing false means that removing an entry that is not there does not
-                        // throw.
-                        subkey.DeleteValue(Application.ProductName, false);
+                        if (value)
+                        {
+                            // The value name is the product name and its data is the executable path.
+                            // This is the entry Windows reads to start programs at logon.
+                            subkey.SetValue(Application.ProductName, Application.ExecutablePath);
+                        }
+                        else
+                        {
+                            // Passing false means that removing an entry that is not there does not
+                            // throw.
+                            subkey.DeleteValue(Application.ProductName, false);
+                        }
                     }
                 }
                 catch (Exception ee)
@@ -166,8 +169,8 @@ namespace SelreLin
             try
             {
                 Chiave = Path + @"\" + Chiave;
-                RegistryKey subkey = Registry.LocalMachine.OpenSubKey(Chiave, true);
-                subkey.DeleteSubKey(Valore);
+                using (RegistryKey subkey = Registry.LocalMachine.OpenSubKey(Chiave, true))
+                    subkey.DeleteValue(Valore);
             }
             catch (Exception ee)
             {
@@ -263,8 +266,8 @@ namespace SelreLin
             try
             {
                 Chiave = Path + @"\" + Chiave;
-                RegistryKey subkey = Registry.CurrentUser.OpenSubKey(Chiave, true);
-                subkey.DeleteSubKey(Valore);
+                using (RegistryKey subkey = Registry.CurrentUser.OpenSubKey(Chiave, true))
+                    subkey.DeleteValue(Valore);
             }
             catch (Exception ee)
             {

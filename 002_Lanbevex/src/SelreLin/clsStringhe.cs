@@ -117,8 +117,11 @@ namespace SelreLin
         //#############################################
         public static Object Str2Int(String Valore)
         {
-            if (IsNumeric(Valore))
-                return Int32.Parse(Valore);
+            // A number with a fraction is no integer, and reads as no value.
+            int intero;
+            if (IsNumeric(Valore) && Int32.TryParse(Valore, System.Globalization.NumberStyles.Number,
+                System.Globalization.NumberFormatInfo.InvariantInfo, out intero))
+                return intero;
             else
                 return DBNull.Value;
         }
@@ -127,7 +130,8 @@ namespace SelreLin
         public static Object Str2Float(String Valore)
         {
             if (IsNumeric(Valore))
-                return float.Parse(Valore);
+                return float.Parse(Valore, System.Globalization.NumberStyles.Number,
+                    System.Globalization.NumberFormatInfo.InvariantInfo);
             else
                 return DBNull.Value;
         }

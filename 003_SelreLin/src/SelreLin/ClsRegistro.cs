@@ -36,10 +36,10 @@ namespace SelreLin
             // CreateSubKey opens the key or creates any missing levels, so writing never needs the
             // path to exist beforehand; writing to LocalMachine needs administrative rights.
             Chiave = Path + @"\" + Chiave;
-            RegistryKey Registratore = Registry.LocalMachine.CreateSubKey(Chiave);
-            // SetValue with a string stores a REG_SZ value and overwrites any existing value with
-            // the same name.
-            Registratore.SetValue(Valore, Dato);
+            using (RegistryKey Registratore = Registry.LocalMachine.CreateSubKey(Chiave))
+                // SetValue with a string stores a REG_SZ value and overwrites any existing value
+                // with the same name.
+                Registratore.SetValue(Valore, Dato);
         }
 
         /// <summary>
@@ -67,10 +67,9 @@ namespace SelreLin
             try
             {
                 Chiave = Path + @"\" + Chiave;
-                // The key is opened writable, so reading also needs write access; without it the
-                // catch returns an empty string.
-                RegistryKey Registratore = Registry.LocalMachine.OpenSubKey(Chiave, true);
-                return Registratore.GetValue(Valore).ToString();
+                // The key is opened for reading only, so reading needs no write access.
+                using (RegistryKey Registratore = Registry.LocalMachine.OpenSubKey(Chiave))
+                    return Registratore.GetValue(Valore).ToString();
             }
             catch
             {
@@ -86,8 +85,8 @@ namespace SelreLin
         {
             // Path must already exist, or OpenSubKey returns null and the call throws;
             // DeleteSubKey throws if Chiave still has subkeys.
-            RegistryKey Registratore = Registry.LocalMachine.OpenSubKey(Path, true);
-            Registratore.DeleteSubKey(Chiave);
+            using (RegistryKey Registratore = Registry.LocalMachine.OpenSubKey(Path, true))
+                Registratore.DeleteSubKey(Chiave);
         }
         /// <summary>
         /// Cancella una chiave in LocalMachine
@@ -100,8 +99,8 @@ namespace SelreLin
             // Valore names a subkey under Path\Chiave, not a value; that subkey is what gets
             // deleted.
             Chiave = Path + @"\" + Chiave;
-            RegistryKey Registratore = Registry.LocalMachine.OpenSubKey(Chiave, true);            
-            Registratore.DeleteSubKey(Valore);
+            using (RegistryKey Registratore = Registry.LocalMachine.OpenSubKey(Chiave, true))
+                Registratore.DeleteSubKey(Valore);
         }
         /// <summary>
         /// Restituisce il numero sottochiavi all'interno della chiave di LocalMachine
@@ -113,8 +112,8 @@ namespace SelreLin
         {
             Chiave = Path + @"\" + Chiave;
             // SubKeyCount counts only the direct children of Path\Chiave, not deeper levels.
-            RegistryKey Registratore = Registry.LocalMachine.OpenSubKey(Chiave, true);
-            return Registratore.SubKeyCount;
+            using (RegistryKey Registratore = Registry.LocalMachine.OpenSubKey(Chiave))
+                return Registratore.SubKeyCount;
         }
 
 
@@ -141,8 +140,8 @@ namespace SelreLin
         {
             Chiave = Path + @"\" + Chiave;
             // CurrentUser writes go to the profile of the account running the code.
-            RegistryKey Registratore = Registry.CurrentUser.CreateSubKey(Chiave);
-            Registratore.SetValue(Valore, Dato);
+            using (RegistryKey Registratore = Registry.CurrentUser.CreateSubKey(Chiave))
+                Registratore.SetValue(Valore, Dato);
         }
 
         /// <summary>
@@ -167,8 +166,8 @@ namespace SelreLin
             // Unlike the LocalMachine read, there is no catch here: a missing key or value
             // surfaces as an exception to the caller.
             Chiave = Path + @"\" + Chiave;
-            RegistryKey Registratore = Registry.CurrentUser.OpenSubKey(Chiave, true);
-            return Registratore.GetValue(Valore).ToString();
+            using (RegistryKey Registratore = Registry.CurrentUser.OpenSubKey(Chiave, true))
+                return Registratore.GetValue(Valore).ToString();
         }        
         /// <summary>
         /// Cancella una chiave in CurrentUser
@@ -178,8 +177,8 @@ namespace SelreLin
         public static void ChiaveCuCancella(string Path, string Chiave)
         {
             // Path must exist and Chiave must have no subkeys, otherwise the call throws.
-            RegistryKey Registratore = Registry.CurrentUser.OpenSubKey(Path, true);
-            Registratore.DeleteSubKey(Chiave);
+            using (RegistryKey Registratore = Registry.CurrentUser.OpenSubKey(Path, true))
+                Registratore.DeleteSubKey(Chiave);
         }
         /// <summary>
         /// Cancella una chiave in CurrentUser
@@ -191,8 +190,8 @@ namespace SelreLin
         {
             // Valore is treated as a subkey name under Path\Chiave and that subkey is removed.
             Chiave = Path + @"\" + Chiave;
-            RegistryKey Registratore = Registry.CurrentUser.OpenSubKey(Chiave, true);
-            Registratore.DeleteSubKey(Valore);
+            using (RegistryKey Registratore = Registry.CurrentUser.OpenSubKey(Chiave, true))
+                Registratore.DeleteSubKey(Valore);
         }
         /// <summary>
         /// Restituisce il numero sottochiavi all'interno della chiave di CurrentUser
@@ -205,8 +204,8 @@ namespace SelreLin
             Chiave = Path + @"\" + Chiave;
             // Returns the number of direct subkeys; a missing key throws instead of returning
             // zero.
-            RegistryKey Registratore = Registry.CurrentUser.OpenSubKey(Chiave, true);
-            return Registratore.SubKeyCount;
+            using (RegistryKey Registratore = Registry.CurrentUser.OpenSubKey(Chiave, true))
+                return Registratore.SubKeyCount;
         }
 
     }

@@ -220,6 +220,10 @@ namespace Lanbevex.VaStd
 			b1.UnlockBits(bm1);
 			b2.UnlockBits(bm2);
 			b3.UnlockBits(bmN);
+			b.Dispose();
+			b1.Dispose();
+			b2.Dispose();
+			b3.Dispose();
 
 			return max_ray;
 		}
@@ -485,6 +489,7 @@ namespace Lanbevex.VaStd
 			//lum12 puntatore di riga corretto dell'offset	
 			lum12 = (byte *)(lum + offset * stride);
 			}
+			Memory.Free(thr);
 		}
 
 		public unsafe static uint FindPipelineRay(BitmapData bm0, byte *lum, byte *lum1, byte *lum2, byte *lumN)

@@ -499,10 +499,10 @@ namespace Lanbevex.VaStd
                 // Thumbnail
                 string sThumbnailWidth = frmOpzioni.ImpostazioniGet("oirdThumbnail.Width");
 
-                // An empty string means no width was stored. A non-numeric value throws, and the
-                // outer catch reports it. That also skips the database load and counter setup
-                // below.
-                if (sThumbnailWidth != "") oirdThumbnail.Width = int.Parse(sThumbnailWidth);
+                // An empty string means no width was stored; a non-numeric one is passed over too,
+                // so the database load and counter setup below still run.
+                int iThumbnailWidth;
+                if (int.TryParse(sThumbnailWidth, out iThumbnailWidth)) oirdThumbnail.Width = iThumbnailWidth;
 
                 // DB
                 string sFile = "DB.ird";

@@ -739,6 +739,7 @@ namespace Lanbevex.VaStd
             Graphics gNuova = Graphics.FromImage(scalata);
             gNuova.InterpolationMode = InterpolationMode.HighQualityBilinear;
             gNuova.DrawImage(this.bmpImmagineCorrente, 0f, 0f, Width, Height);
+            gNuova.Dispose();
             this.bmpImmagineCorrente = scalata;
             OnImageChanged();
             return true;
@@ -783,6 +784,7 @@ namespace Lanbevex.VaStd
                 Graphics gNuova = Graphics.FromImage(immagineTagliata);
                 gNuova.DrawImage(this.bmpImmagineCorrente, -Xmin, -Ymin,
                     this.bmpImmagineCorrente.Width, this.bmpImmagineCorrente.Height);
+                gNuova.Dispose();
                 this.bmpImmagineCorrente = immagineTagliata;
                 OnImageChanged();
                 return true;
@@ -902,6 +904,7 @@ namespace Lanbevex.VaStd
                 }
                 this.bmpImmagineCorrente.UnlockBits(bmdOriginale);
                 imgInizializzata.UnlockBits(bmdInizializzata);
+                imgInizializzata.Dispose();
                 OnImageChanged();
                 return true;
             }
@@ -981,6 +984,7 @@ namespace Lanbevex.VaStd
                 }
                 this.bmpImmagineCorrente.UnlockBits(bmdOriginale);
                 imgInizializzata.UnlockBits(bmdInizializzata);
+                imgInizializzata.Dispose();
                 OnImageChanged();
                 return true;
             }
@@ -1024,7 +1028,7 @@ namespace Lanbevex.VaStd
                     // The row is mirrored (Height - j - 1), so j grows upward from the bottom row.
                     if (this.bmpImmagineCorrente.GetPixel(i, this.bmpImmagineCorrente.Height - j - 1).B == 255)
                     {
-                        for (t = 49; t < 50; ++t)
+                        for (t = 0; t < this.bmpImmagineCorrente.Height; ++t)
                         {
                             r = (i - (this.bmpImmagineCorrente.Width / 2)) * System.Math.Cos(theta * t) +
                                 (j - (this.bmpImmagineCorrente.Height / 2)) * System.Math.Sin(theta * t);
@@ -1048,6 +1052,7 @@ namespace Lanbevex.VaStd
             }
             Graphics grDati = Graphics.FromImage(inizializzato);
             grDati.Clear(System.Drawing.Color.Black);
+            grDati.Dispose();
             int k, kk, g;
             for (k = 0; k < this.bmpImmagineCorrente.Width; ++k)
             {
@@ -1066,16 +1071,22 @@ namespace Lanbevex.VaStd
 
         public void Apri(Stream str, string FilePathName)
         {
-            // Image.FromStream needs its stream for the whole life of the image. So, after the
+            // Image.FromStream needs its stream for the whole life of the image. So, before the
             // stream is closed, the picture is redrawn into a new Bitmap that no longer depends on
             // it. The new Bitmap uses the default 32bpp ARGB format, whatever the file's format
-            // was.
-            this.bmpImmagineCorrente = (Bitmap)Image.FromStream(str);
-            str.Close();
-            Bitmap immagineApertaDefinitiva = new Bitmap(this.Width, this.Height);
-            Graphics gCorrente = Graphics.FromImage(immagineApertaDefinitiva);
-            gCorrente.DrawImage(this.bmpImmagineCorrente, 0, 0, this.Width, this.Height);
-            this.bmpImmagineCorrente = immagineApertaDefinitiva;
+            // was. The stream is closed also when the file cannot be read.
+            try
+            {
+                this.bmpImmagineCorrente = (Bitmap)Image.FromStream(str);
+                Bitmap immagineApertaDefinitiva = new Bitmap(this.Width, this.Height);
+                using (Graphics gCorrente = Graphics.FromImage(immagineApertaDefinitiva))
+                    gCorrente.DrawImage(this.bmpImmagineCorrente, 0, 0, this.Width, this.Height);
+                this.bmpImmagineCorrente = immagineApertaDefinitiva;
+            }
+            finally
+            {
+                str.Close();
+            }
             // Copio nell'immagine originale l'immagine aperta.
             this.bmpImmagineOriginale = (Bitmap)this.bmpImmagineCorrente.Clone();
             if(FilePathName != "")

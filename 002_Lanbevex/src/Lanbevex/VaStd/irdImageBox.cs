@@ -220,6 +220,14 @@ namespace Lanbevex.VaStd
                 new clsPipelineCounter.AdvancedCompletedEventHandler(clsPipelineCounter_AdvancedCompleted);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            // The counter's events are static, so they would keep a disposed box alive.
+            clsPipelineCounter.AdvancedStep -= clsPipelineCounter_AdvancedStep;
+            clsPipelineCounter.AdvancedCompleted -= clsPipelineCounter_AdvancedCompleted;
+            base.Dispose(disposing);
+        }
+
         private void ImmagineVisualizzata_ImageRedo(object sender, EventArgs e)
         {
             OnImageRedo(sender, e);
@@ -552,24 +560,25 @@ namespace Lanbevex.VaStd
             {
                 // A 50% hatch of white and black keeps the outline visible on both light and dark
                 // images.
-                Brush b = new HatchBrush(HatchStyle.Percent50, Color.White, Color.Black);
-                g.DrawRectangle(new Pen(b, 1), RettangoloDaEstremi(puntoPrimo, puntoSecondo));
-                g.DrawRectangle(new Pen(Color.Black), ManigliaNO(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
-                g.DrawRectangle(new Pen(Color.Black), ManigliaN(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
-                g.DrawRectangle(new Pen(Color.Black), ManigliaNE(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
-                g.DrawRectangle(new Pen(Color.Black), ManigliaE(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
-                g.DrawRectangle(new Pen(Color.Black), ManigliaSE(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
-                g.DrawRectangle(new Pen(Color.Black), ManigliaS(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
-                g.DrawRectangle(new Pen(Color.Black), ManigliaSO(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
-                g.DrawRectangle(new Pen(Color.Black), ManigliaO(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
-                g.FillRectangle(new SolidBrush(Color.White), ManigliaNO(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
-                g.FillRectangle(new SolidBrush(Color.White), ManigliaN(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
-                g.FillRectangle(new SolidBrush(Color.White), ManigliaNE(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
-                g.FillRectangle(new SolidBrush(Color.White), ManigliaE(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
-                g.FillRectangle(new SolidBrush(Color.White), ManigliaSE(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
-                g.FillRectangle(new SolidBrush(Color.White), ManigliaS(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
-                g.FillRectangle(new SolidBrush(Color.White), ManigliaSO(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
-                g.FillRectangle(new SolidBrush(Color.White), ManigliaO(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
+                using (Brush b = new HatchBrush(HatchStyle.Percent50, Color.White, Color.Black))
+                using (Pen tratteggio = new Pen(b, 1))
+                    g.DrawRectangle(tratteggio, RettangoloDaEstremi(puntoPrimo, puntoSecondo));
+                g.DrawRectangle(Pens.Black, ManigliaNO(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
+                g.DrawRectangle(Pens.Black, ManigliaN(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
+                g.DrawRectangle(Pens.Black, ManigliaNE(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
+                g.DrawRectangle(Pens.Black, ManigliaE(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
+                g.DrawRectangle(Pens.Black, ManigliaSE(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
+                g.DrawRectangle(Pens.Black, ManigliaS(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
+                g.DrawRectangle(Pens.Black, ManigliaSO(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
+                g.DrawRectangle(Pens.Black, ManigliaO(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
+                g.FillRectangle(Brushes.White, ManigliaNO(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
+                g.FillRectangle(Brushes.White, ManigliaN(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
+                g.FillRectangle(Brushes.White, ManigliaNE(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
+                g.FillRectangle(Brushes.White, ManigliaE(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
+                g.FillRectangle(Brushes.White, ManigliaSE(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
+                g.FillRectangle(Brushes.White, ManigliaS(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
+                g.FillRectangle(Brushes.White, ManigliaSO(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
+                g.FillRectangle(Brushes.White, ManigliaO(RettangoloDaEstremi(puntoPrimo, puntoSecondo)));
             }
         }
 
@@ -960,10 +969,11 @@ namespace Lanbevex.VaStd
                     }
 
                     Graphics g = Graphics.FromImage(ImmagineVisualizzata.Bitmap);
-                    // An ellipse with no fixed size takes the dragged rectangle; a fixed-size one
-                    // is centred on the release point, for example 40x20 released at (100,50) is
-                    // placed at (80,40).
-                    if (e.Width == 0 || e.Height == 0)
+                    // An ellipse with no fixed size takes the dragged rectangle, and each drag its
+                    // own; a fixed-size one is centred on the release point, for example 40x20
+                    // released at (100,50) is placed at (80,40).
+                    bool trascinata = e.Width == 0 || e.Height == 0;
+                    if (trascinata)
                     {
                         Rectangle r = RettangoloDaEstremi(puntoPrimo, puntoSecondo);
                         e.X = r.X;
@@ -977,6 +987,8 @@ namespace Lanbevex.VaStd
                         e.Y = puntoSecondo.Y - e.Height/2;
                     }
                     ((irdOggettoEllisse) oggettoStrumento).Disegna(g);
+                    g.Dispose();
+                    if (trascinata) e.Width = e.Height = 0;
                     picImmagine.Invalidate();
                     break;
                 }

@@ -31,9 +31,11 @@ namespace Lanbevex.VaStd
 
         private void spicColore_Click(object sender, EventArgs e)
         {
-            ColorDialog oDlg = new ColorDialog();
-            oDlg.Color = spicColore.PictureBox.BackColor;
-            if (oDlg.ShowDialog() == DialogResult.OK) spicColore.PictureBox.BackColor = oDlg.Color;
+            using (ColorDialog oDlg = new ColorDialog())
+            {
+                oDlg.Color = spicColore.PictureBox.BackColor;
+                if (oDlg.ShowDialog() == DialogResult.OK) spicColore.PictureBox.BackColor = oDlg.Color;
+            }
         }
 
         void irdImageToolStripColori_ImageBoxChanged(object sender, EventArgs e)

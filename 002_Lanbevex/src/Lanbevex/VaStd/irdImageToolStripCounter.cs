@@ -222,9 +222,8 @@ namespace Lanbevex.VaStd
                 daSalvare.FileName = imgBox.IrdBitmap.FileName + imgBox.IrdBitmap.FileExtension;
                 // D is multiplied by 1000 before storing; e.g. 0.05 is stored as 50.
                 daSalvare.Diametro = D * 1000;
-                // differenza is added as an int before the uint cast; a negative total wraps to a
-                // very large value.
-                daSalvare.NTubiEff = (uint)(numeroTubi + differenza);
+                // differenza is added before the uint cast; a negative total is stored as 0.
+                daSalvare.NTubiEff = (uint)Math.Max(0L, numeroTubi + differenza);
                 daSalvare.NTubiRil = numeroTubi;
                 daSalvare.Lunghezza = l;
                 daSalvare.PesoSpe = ps;

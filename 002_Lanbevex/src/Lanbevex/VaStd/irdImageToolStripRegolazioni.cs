@@ -64,11 +64,13 @@ namespace Lanbevex.VaStd
 
         private void spicColore_Click(object sender, EventArgs e)
         {
-            System.Windows.Forms.ColorDialog cd = new System.Windows.Forms.ColorDialog();
-            cd.Color = spicColore.PictureBox.BackColor;
-            if(cd.  ShowDialog()== System.Windows.Forms.DialogResult .OK )
+            using (System.Windows.Forms.ColorDialog cd = new System.Windows.Forms.ColorDialog())
             {
-                spicColore.PictureBox.BackColor = cd .Color;
+                cd.Color = spicColore.PictureBox.BackColor;
+                if(cd.  ShowDialog()== System.Windows.Forms.DialogResult .OK )
+                {
+                    spicColore.PictureBox.BackColor = cd .Color;
+                }
             }
         }
 
@@ -149,7 +151,7 @@ namespace Lanbevex.VaStd
             // The contrast bar rests at 100, giving an offset from -100 to +100; it is reset to
             // 100 afterwards.
             if (sbtnUsaColore.Checked)
-                this.imgBox.Contrasto(spbrContrasto.Value - 100, this.imgBox.ForeColor.R, this.imgBox.ForeColor.G, this.imgBox.ForeColor.B);
+                this.imgBox.Contrasto(spbrContrasto.Value - 100, spicColore.BackColor.R, spicColore.BackColor.G, spicColore.BackColor.B);
             else
                 this.imgBox.Contrasto(spbrContrasto.Value - 100);
             spbrContrasto.Value = 100;

@@ -49,15 +49,15 @@ namespace Lanbevex.VaStd
             {
                 return imgBox;
             }
-            // Every assignment raises ImageBoxChanged, even for the same box or null, so
-            // subscribers run again each time.
+            // Every assignment of a box raises ImageBoxChanged, even for the same box, so
+            // subscribers run again each time; null only unbinds the strip.
             set
             {
                 imgBox = value;
                 // The items start disabled in the designer: an image in the box enables them, and
                 // the strips' own handlers, which run after this one, disable what must wait.
                 if (imgBox != null) imgBox.ImageChanged += delegate { if (imgBox.ViewedImage != null) foreach (ToolStripItem i in Items) i.Enabled = true; };
-                OnImageBoxChange();
+                if (imgBox != null) OnImageBoxChange();
             }
         }
 

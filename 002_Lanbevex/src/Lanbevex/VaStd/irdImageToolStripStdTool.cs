@@ -40,7 +40,7 @@ namespace Lanbevex.VaStd
 
         private void irdImageToolStripStdTool_ImageBoxChanged(object sender, EventArgs e)
         {
-            // Assumes imgBox is not null; assigning the same box again attaches a second handler.
+            // Runs only for a box; assigning the same box again attaches a second handler.
             imgBox.ImageChanged += new irdImageBox.ImageChangedEventHandler(imgBox_ImageChanged);
         }
 

@@ -180,7 +180,7 @@ namespace Lanbevex.VaStd
 		private void ParametriModificati()
 		{
 			uint sParametroUint;
-			if (imgBox.IrdBitmap != null && imgBox.IrdBitmap.Bitmap != null && uint.TryParse(stxtHeight.Text, out sParametroUint) && uint.Parse(stxtHeight.Text) > 0 
+			if (imgBox != null && imgBox.IrdBitmap != null && imgBox.IrdBitmap.Bitmap != null && uint.TryParse(stxtHeight.Text, out sParametroUint) && uint.Parse(stxtHeight.Text) > 0 
 				&& uint.TryParse(stxtWidth.Text, out sParametroUint) && uint.Parse(stxtWidth.Text) > 0
 				&& imgBox.IrdBitmap != null)
 			{
@@ -217,6 +217,7 @@ namespace Lanbevex.VaStd
 			// stxtWidth
 			// 
 			this.stxtWidth.Name = "stxtWidth";
+			this.stxtWidth.Text = "800";
 			this.stxtWidth.Size = new System.Drawing.Size(40, 25);
 			this.stxtWidth.TextBoxTextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			this.stxtWidth.ToolTipText = "Larghezza per ridimensionamento";
@@ -224,6 +225,7 @@ namespace Lanbevex.VaStd
 			// stxtHeight
 			// 
 			this.stxtHeight.Name = "stxtHeight";
+			this.stxtHeight.Text = "600";
 			this.stxtHeight.Size = new System.Drawing.Size(40, 21);
 			this.stxtHeight.TextBoxTextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			this.stxtHeight.ToolTipText = "Altezza per ridimensionamento";

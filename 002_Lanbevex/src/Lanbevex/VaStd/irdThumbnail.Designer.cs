@@ -21,6 +21,11 @@ namespace Lanbevex.VaStd
         private System.Windows.Forms.ToolStripMenuItem smnuCancella;
         private System.Windows.Forms.Button btnAggiorna;
         private System.Windows.Forms.Button btnApri;
+        /// <summary>
+        /// Counts the loads, so a load that a newer one, started while it waits, has replaced
+        /// stops adding its files.
+        /// </summary>
+        private int caricamenti;
         #endregion
 
         #region Eventi
@@ -175,12 +180,14 @@ namespace Lanbevex.VaStd
                 return;
             }
 
+            int caricamento = ++caricamenti;
             imageList1.ImageSize = new System.Drawing.Size(64, 48);
             imageList1.Images.Clear();
             lsvFile.Items.Clear();
             foreach (System.IO.FileInfo file in di.GetFiles())
             {
                 System.Windows.Forms.Application.DoEvents();
+                if (caricamento != caricamenti) return;
 
                 if (file.Extension.ToLower() == ".jpg")
                 {
@@ -188,10 +195,10 @@ namespace Lanbevex.VaStd
 
                     item.Text = file.Name;
                     item.Tag = file.FullName;
-                    System.IO.Stream strm = System.IO.File.OpenRead(file.FullName);
-                    System.Drawing.Image img = System.Drawing.Image.FromStream(strm);
-                    strm.Close();
-                    imageList1.Images.Add(file.FullName, img);
+                    // The list keeps a thumbnail of its own, made while the file is open.
+                    using (System.IO.Stream strm = System.IO.File.OpenRead(file.FullName))
+                    using (System.Drawing.Image img = System.Drawing.Image.FromStream(strm))
+                        imageList1.Images.Add(file.FullName, new System.Drawing.Bitmap(img, imageList1.ImageSize));
                     item.ImageKey = file.FullName;
                     lsvFile.Items.Add(item);
                 }
