@@ -29,8 +29,6 @@ namespace MivaLor
                         backBrush = new SolidBrush(Color.FromArgb(255, 225, 225));
                         foreBrush = new SolidBrush(Color.DarkRed);
                         base.Paint(g, bounds, source, rowNum, backBrush, foreBrush, alignToRight);
-                        backBrush.Dispose();
-                        foreBrush.Dispose();
                     }
                     else if (progress > 1 && progress < 100)
                     {
@@ -40,17 +38,16 @@ namespace MivaLor
                         backBrush = new LinearGradientBrush(bounds, Color.FromArgb(200, 200, 255), Color.FromArgb(20, 20, 128), LinearGradientMode.BackwardDiagonal);
                         foreBrush = new SolidBrush(Color.FromArgb(225, 225, 0));
                         base.Paint(g, skewedRectangle, source, rowNum, backBrush, foreBrush, alignToRight);
-                        backBrush.Dispose();
-                        foreBrush.Dispose();
                     }
                     else
                     {
                         backBrush = new LinearGradientBrush(bounds, Color.FromArgb(200, 255, 200), Color.FromArgb(20, 128, 20), LinearGradientMode.BackwardDiagonal);
                         foreBrush = new SolidBrush(Color.White);
                         base.Paint(g, bounds, source, rowNum, backBrush, foreBrush, alignToRight);
-                        backBrush.Dispose();
-                        foreBrush.Dispose();
                     }
+                    // Every branch made its own brushes.
+                    backBrush.Dispose();
+                    foreBrush.Dispose();
                 }
             }
             catch { }
