@@ -141,6 +141,10 @@ namespace Tests
 			b.Save(file, ImageFormat.Bmp);
 			box.ApriRaster(file);
 			Assert.True(ridimensiona.Enabled);
+			// A click on the button meets the button, not a box's TextBox laid over it.
+			ToolStrip strumenti = Cartella.Campo<ToolStrip>(finestra, "irdImageToolStripTool21");
+			Rectangle pulsante = ridimensiona.Bounds;
+			Assert.Null(strumenti.GetChildAtPoint(new Point(pulsante.X + pulsante.Width / 2, pulsante.Y + pulsante.Height / 2)));
 
 			ToolStripTextBox larghezza = Voce<ToolStripTextBox>("irdImageToolStripTool21", "stxtWidth");
 			larghezza.Text = "0";

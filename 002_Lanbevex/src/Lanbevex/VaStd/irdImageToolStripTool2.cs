@@ -49,6 +49,8 @@ namespace Lanbevex.VaStd
 		public irdImageToolStripTool2()
 		{
 			InitializeComponent();
+			stxtWidth.Text = "800";
+			stxtHeight.Text = "600";
 			stxtWidth.TextChanged += new EventHandler(stxtWidth_TextChanged);
 			stxtHeight.TextChanged += new EventHandler(stxtHeight_TextChanged);
 			sbtnRidimensiona.Click += new EventHandler(sbtnRidimensiona_Click);
@@ -217,7 +219,6 @@ namespace Lanbevex.VaStd
 			// stxtWidth
 			// 
 			this.stxtWidth.Name = "stxtWidth";
-			this.stxtWidth.Text = "800";
 			this.stxtWidth.Size = new System.Drawing.Size(40, 25);
 			this.stxtWidth.TextBoxTextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			this.stxtWidth.ToolTipText = "Larghezza per ridimensionamento";
@@ -225,7 +226,6 @@ namespace Lanbevex.VaStd
 			// stxtHeight
 			// 
 			this.stxtHeight.Name = "stxtHeight";
-			this.stxtHeight.Text = "600";
 			this.stxtHeight.Size = new System.Drawing.Size(40, 21);
 			this.stxtHeight.TextBoxTextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			this.stxtHeight.ToolTipText = "Altezza per ridimensionamento";
