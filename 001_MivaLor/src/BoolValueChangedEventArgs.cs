@@ -2,6 +2,8 @@ using System;
 
 namespace MivaLor
 {
+	public delegate void BoolValueChangedEventHandler(object sender, BoolValueChangedEventArgs e);
+
 	/// <summary>
 	/// Summary description for BoolValueChangedEventArgs.
 	/// </summary>
