@@ -91,15 +91,15 @@ namespace MivaLor
             }
         }
         [Description("Ottiene od imposta (se vera la proprietà _PulsanteConColorePersonalizzato) l'immagine del pulsante quando la barra è verticale"), Category("DorteVel")]
-        public Image ImmaginePulsanteVericale
+        public Image ImmaginePulsanteVerticale
         {
             get
             {
-                return this.immaginePulsanteVericale;
+                return this.immaginePulsanteVerticale;
             }
             set
             {
-                this.immaginePulsanteVericale = value;
+                this.immaginePulsanteVerticale = value;
                 if (this.pulsanteConColorePersonalizzato && ((Dock == DockStyle.Left) || (Dock == DockStyle.Right)))
                 {
                     this.picPulsante.BackgroundImage = value;
@@ -107,7 +107,7 @@ namespace MivaLor
             }
         }
         private Image immaginePulsanteOrizzontale;
-        private Image immaginePulsanteVericale;
+        private Image immaginePulsanteVerticale;
         /// <summary>
         /// Length of the button along the bar: Width when docked Top or Bottom, Height otherwise.
         /// It returns 40 before picPulsante exists.
@@ -182,7 +182,7 @@ namespace MivaLor
                     }
                     else
                     {
-                        this.picPulsante.BackgroundImage = this.ImmaginePulsanteVericale;
+                        this.picPulsante.BackgroundImage = this.ImmaginePulsanteVerticale;
                     }
                 }
             }
@@ -239,23 +239,23 @@ namespace MivaLor
         private void InitializeComponent()
         {
             this.components = new Container();
-            System.Resources.ResourceManager manager = new System.Resources.ResourceManager(typeof(AsSplitter));
+            ResourceManager manager = new ResourceManager(typeof(AsSplitter));
             this.picPulsante = new PictureBox();
             this.imlSplitter16 = new ImageList(this.components);
             this.imlSplitter8 = new ImageList(this.components);
             this.picPulsante.BackColor = Color.FromArgb(180, 187, 191);
             this.picPulsante.Cursor = Cursors.Hand;
-            this.picPulsante.Location = new Point(17, 0x11);
+            this.picPulsante.Location = new Point(17, 17);
             this.picPulsante.Name = "picPulsante";
-            this.picPulsante.Size = new Size(0x18, 0x10);
+            this.picPulsante.Size = new Size(24, 16);
             this.picPulsante.SizeMode = PictureBoxSizeMode.CenterImage;
-            this.picPulsante.TabIndex = 0x15;
+            this.picPulsante.TabIndex = 21;
             this.picPulsante.TabStop = false;
             this.picPulsante.Click += new EventHandler(this.picPulsante_Click);
             this.picPulsante.MouseEnter += new EventHandler(this.picPulsante_MouseEnter);
             this.picPulsante.MouseHover += new EventHandler(this.picPulsante_MouseHover);
             this.picPulsante.MouseLeave += new EventHandler(this.picPulsante_MouseLeave);
-            this.imlSplitter16.ImageSize = new Size(0x10, 0x10);
+            this.imlSplitter16.ImageSize = new Size(16, 16);
             this.imlSplitter16.ImageStream = (ImageListStreamer)manager.GetObject("imlSplitter16.ImageStream");
             this.imlSplitter16.TransparentColor = Color.Transparent;
             this.imlSplitter8.ImageSize = new Size(8, 8);
@@ -390,7 +390,7 @@ namespace MivaLor
         /// </summary>
         private void PulsanteMouseSopra()
         {
-            if ((this.Width >= 0x10) && (this.Height >= 0x10))
+            if ((this.Width >= 16) && (this.Height >= 16))
             {
                 if (base.SplitPosition > 0)
                 {
@@ -472,7 +472,7 @@ namespace MivaLor
         /// </summary>
         private void PulsanteMouseFuori()
         {
-            if ((this.Width >= 0x10) && (this.Height >= 0x10))
+            if ((this.Width >= 16) && (this.Height >= 16))
             {
                 if (base.SplitPosition > 0)
                 {

@@ -39,7 +39,7 @@ namespace MivaLor
         /// Sequential layout makes the field order the native layout. cbSize must hold the struct
         /// size before either call.
         /// </summary>
-        [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, CharSet = System.Runtime.InteropServices.CharSet.Auto , Pack=4)]
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto, Pack=4)]
         public struct MENUINFO
         {
             public int cbSize;
@@ -105,26 +105,25 @@ namespace MivaLor
         /// </summary>
         public struct RECT
         {
-            public int Sinistra;
+            public int Left;
             public int Top;
-            public int Destra;
+            public int Right;
             public int Bottom;
         }
 
         #region FUNZIONI XP E SUCCESSIVE
 
         [DllImport("user32")]
-        public static extern int GetLastActivePopup(int hwndOwnder);
+        public static extern int GetLastActivePopup(int hwndOwner);
 
         [DllImport("user32")]
         public static extern int ShowOwnedPopups(int hwnd, int fShow);
 
         /// <summary>
-        /// This is bound to user32 PostMessage despite its managed name. It queues the message and
-        /// returns without waiting.
+        /// It queues the message and returns without waiting.
         /// </summary>
-        [DllImport("user32", EntryPoint = "PostMessage")]
-        public static extern int PostMessageA(int hwnd, int wMsg, int wParam, int lParam);
+        [DllImport("user32")]
+        public static extern int PostMessage(int hwnd, int wMsg, int wParam, int lParam);
 	
         [DllImport("user32")]
         public static extern int GetTopWindow(int hwnd);
