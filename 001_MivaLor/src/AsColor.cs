@@ -48,7 +48,7 @@ namespace MivaLor
                 g = v;
                 b = v;
             } else {
-                float varH = (float)h;
+                float varH = h;
 
                 // 360 degrees is the same hue as 0. Without this wrap varI would be 6 and fall
                 // through to black.
@@ -130,7 +130,7 @@ namespace MivaLor
             }
             else
             {
-                float varH = (float)h;
+                float varH = h;
 
                 if (h == 360)
                     varH = 0;

@@ -1,11 +1,9 @@
 using System;
 using System.Drawing;
-using System.ComponentModel.Design;
 using System.Collections;
 using System.Data;
 using System.Windows.Forms;
 using System.Reflection;
-using MivaLor;
 
 namespace MivaLor
 {
@@ -153,7 +151,7 @@ namespace MivaLor
 		{
 			try
 			{
-				bool UltimoAvvisoErroreGiaVisualizzaro=false;
+				bool UltimoAvvisoErroreGiaVisualizzato=false;
 				IDataObject datiClipboard=Clipboard.GetDataObject();
 				
 				if(datiClipboard.GetDataPresent(DataFormats.Text))
@@ -212,10 +210,10 @@ namespace MivaLor
 							catch(System.ArgumentOutOfRangeException)
 							{
 								// The overflow warning is shown once per paste, not once per row.
-								if(!UltimoAvvisoErroreGiaVisualizzaro)
+								if(!UltimoAvvisoErroreGiaVisualizzato)
 									MessageBox.Show("La selezione supera il numero di colonne della tabella. \nGli elementi in esubero non verranno incollati.","Errore",MessageBoxButtons.OK,MessageBoxIcon.Error);
 									
-								UltimoAvvisoErroreGiaVisualizzaro=true;
+								UltimoAvvisoErroreGiaVisualizzato=true;
 							}
 						}//fine foreach su elementi di una riga
 					

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Runtime.InteropServices;
 
 namespace MivaLor
 {
@@ -28,7 +27,6 @@ namespace MivaLor
 		private bool _SaveValue				= false;
 		private int _SaveRow					= -1;
 		private bool _beingEdited				= false;
-		private bool _primo_primo_Edit		= true;
 		private bool _premuto					= false;
 
 		public event BoolValueChangedEventHandler BoolValueChanged 

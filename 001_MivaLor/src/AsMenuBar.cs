@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using MivaLor;
 
 namespace MivaLor
 {
@@ -164,8 +162,6 @@ namespace MivaLor
 		
 		public void MenuAggiorna()
 		{
-			GraphicsPath gp=new GraphicsPath();
-			int aggiunte=0;
 			AsMenuBarButton btnMain;
 				
 			// Popola la cellection con i nuovi pulsanti
@@ -212,7 +208,6 @@ namespace MivaLor
 				// ones; MaxLarghezza ends as the right edge of the last button.
 				btnMain.BringToFront();
 				MaxLarghezza=btnMain.Left+btnMain.Width;
-				aggiunte++;
 			}	
 		}
 

@@ -35,9 +35,9 @@ namespace MivaLor
             base.OnPaint(e);
             if (this.DisegnaBordo)
             {
-                Rectangle RettangoloCircostritto = new Rectangle(3, 3, this.Width - 6, this.Height - 6);
+                Rectangle rettangoloCircoscritto = new Rectangle(3, 3, this.Width - 6, this.Height - 6);
                 using (Pen penna = new Pen(this.ForeColor, 1f))
-                using (GraphicsPath contorno = this.RettangoloSmussato(RettangoloCircostritto, 2))
+                using (GraphicsPath contorno = this.RettangoloSmussato(rettangoloCircoscritto, 2))
                     e.Graphics.DrawPath(penna, contorno);
             }
             // The region is reset on every paint, so it follows the current Width and Height after
@@ -69,13 +69,11 @@ namespace MivaLor
             base.OnMouseLeave(e);
         }
         /// <summary>
-        /// Builds a closed path with rounded corners of radius RaggioCurva. A radius below 1 yields
+        /// Builds a closed path with rounded corners of radius raggio. A radius below 1 yields
         /// a plain rectangle.
         /// </summary>
-        private GraphicsPath RettangoloSmussato(Rectangle RettangoloCircostritto, int RaggioCurva)
+        private GraphicsPath RettangoloSmussato(Rectangle rettangoloCircoscritto, int raggio)
         {
-            int raggio = RaggioCurva;
-            Rectangle rettangoloCircoscritto = RettangoloCircostritto;
             GraphicsPath path = new GraphicsPath();
             if (raggio >= 1)
             {

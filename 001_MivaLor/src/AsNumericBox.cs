@@ -203,14 +203,13 @@ namespace MivaLor
 			try
 			{
 				nfi= Thread.CurrentThread.CurrentUICulture.NumberFormat;
-				double result;
+				double valoreDouble;
 				// Verifica che sia un numero valido
 				// In questa maniera posso tranquilamente parsare il numero di seguito
-				if(Double.TryParse(TestoOriginale, NumberStyles.Any, nfi, out result))
+				if(Double.TryParse(TestoOriginale, NumberStyles.Any, nfi, out valoreDouble))
 				{
 					// The value is parsed, and then formatted, with nfi, the format the text is
 					// checked and typed with.
-					double valoreDouble = result;
 				
 					// Testa i valori massimi e minimi se il controllo utilizza i limiti
 					if(utilizzaLimiti)

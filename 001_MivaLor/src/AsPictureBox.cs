@@ -145,15 +145,15 @@ namespace MivaLor
 							// (ratio 2) in a 300x300 box (ratio 1) becomes 300x150. Any exception,
 							// such as a zero-sized box, is swallowed and the previous image stays
 							// shown.
-							double immagineRapporto = ((double)originalX / (double)originalY);
-							double finestraRapporto = (double)this.Width / (double)this.Height;
+							double immagineRapporto = (double)originalX / originalY;
+							double finestraRapporto = (double)this.Width / this.Height;
 						
 							Bitmap ResizedBitmap;
 
 							if (immagineRapporto > finestraRapporto)
-								ResizedBitmap = new Bitmap(ImmagineOriginale,this.Width,(int)((this.Width) / immagineRapporto));
+								ResizedBitmap = new Bitmap(ImmagineOriginale,this.Width,(int)(this.Width / immagineRapporto));
 							else
-								ResizedBitmap = new Bitmap(ImmagineOriginale,(int)((this.Height) * immagineRapporto),this.Height);
+								ResizedBitmap = new Bitmap(ImmagineOriginale,(int)(this.Height * immagineRapporto),this.Height);
 
 							base.Image = ResizedBitmap;
 							if (ImmagineAdattata != null) ImmagineAdattata.Dispose();

@@ -34,10 +34,10 @@ namespace MivaLor
                     {
                         // Bar width scales with the value, e.g. a 120-pixel cell at 50 gives 60
                         // pixels. Multiplying before dividing keeps the integer precision.
-                        Rectangle skewedRectangle = new Rectangle(bounds.X, bounds.Y, bounds.Width * progress / 100, bounds.Height);
+                        Rectangle rettangoloBarra = new Rectangle(bounds.X, bounds.Y, bounds.Width * progress / 100, bounds.Height);
                         backBrush = new LinearGradientBrush(bounds, Color.FromArgb(200, 200, 255), Color.FromArgb(20, 20, 128), LinearGradientMode.BackwardDiagonal);
                         foreBrush = new SolidBrush(Color.FromArgb(225, 225, 0));
-                        base.Paint(g, skewedRectangle, source, rowNum, backBrush, foreBrush, alignToRight);
+                        base.Paint(g, rettangoloBarra, source, rowNum, backBrush, foreBrush, alignToRight);
                     }
                     else
                     {

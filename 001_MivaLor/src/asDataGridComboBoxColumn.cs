@@ -16,7 +16,7 @@ namespace MivaLor
 		/// The indices are turned into column names and passed on; an out-of-range index throws
 		/// here.
 		/// </summary>
-		public asDataGridComboBoxColumn(DataTable dt, int displayMember, int valueMember):this(dt, ((DataColumn) dt.Columns[displayMember]).ToString(), ((DataColumn) dt.Columns[valueMember]).ToString())
+		public asDataGridComboBoxColumn(DataTable dt, int displayMember, int valueMember):this(dt, dt.Columns[displayMember].ToString(), dt.Columns[valueMember].ToString())
 		{
 		}
 		public asDataGridComboBoxColumn(DataTable dt, string displayMember, string valueMember):this()
@@ -46,11 +46,9 @@ namespace MivaLor
 		{
 			get
 			{
-				object blah;
 				try 
 				{
-					blah = combo.DataSource;
-					return blah;
+					return combo.DataSource;
 				
 				}
 				catch (Exception exc) 
@@ -69,13 +67,11 @@ namespace MivaLor
 		{
 			get
 			{
-				ArrayList blah;
 				try 
 				{
 					// Throws when the source is not an ArrayList, such as a DataTable, so the
 					// getter then shows an error and returns null.
-					blah = (ArrayList) combo.DataSource;
-					return blah;
+					return (ArrayList) combo.DataSource;
 				
 				}
 				catch (Exception exc) 
@@ -155,13 +151,12 @@ namespace MivaLor
 				return true;
 			try 
 			{
-				object z;
 				// The value member, not the displayed text, is written to the row; no chosen item
 				// writes DBNull.
-				z = combo.SelectedValue;
-				if (z == null || NullText.Equals(z))
-					z = System.Convert.DBNull;
-				SetColumnValueAtRow(cm, row, z);
+				object valore = combo.SelectedValue;
+				if (valore == null || NullText.Equals(valore))
+					valore = System.Convert.DBNull;
+				SetColumnValueAtRow(cm, row, valore);
 			} 
 			catch 
 			{
@@ -237,9 +232,7 @@ namespace MivaLor
 		protected override void Paint(Graphics g, Rectangle rect, 
 			CurrencyManager cm, int row, bool alignToRight) 
 		{
-			string valore;
-			valore = GetText(GetColumnValueAtRow(cm, row));
-			PaintText(g, rect, valore, alignToRight);
+			PaintText(g, rect, GetText(GetColumnValueAtRow(cm, row)), alignToRight);
 		}
 
 		protected override void Paint(Graphics g, 
@@ -250,9 +243,7 @@ namespace MivaLor
 			Brush foreBrush, 
 			bool alignToRight) 
 		{
-			string valore;
-			valore = GetText(GetColumnValueAtRow(cm, row));
-			PaintText(g, rect, valore, backBrush, foreBrush, alignToRight);
+			PaintText(g, rect, GetText(GetColumnValueAtRow(cm, row)), backBrush, foreBrush, alignToRight);
 		}
 
 		protected override void SetDataGridInColumn(DataGrid dg) 
@@ -354,13 +345,13 @@ namespace MivaLor
 				// Expects the grid source to be a DataSet and DataMember to name one of its
 				// tables; otherwise the cast fails and the raw text is drawn.
 				dt = ((DataSet)DataGridTableStyle.DataGrid.DataSource).Tables[DataGridTableStyle.DataGrid.DataMember];
-				if (dt.Columns[this.MappingName].DataType.IsAssignableFrom(System.Type.GetType("System.DateTime"))) 
+				if (dt.Columns[this.MappingName].DataType.IsAssignableFrom(typeof(DateTime))) 
 				{				
 					// Parsing uses the current culture. With Format "dd/MM/yyyy" the pattern
 					// becomes "{0:dd/MM/yyyy}".
 					valore = String.Format("{0:" + formattazione + "}", DateTime.Parse(text));
 				} 
-				else if (dt.Columns[this.MappingName].DataType.IsAssignableFrom(System.Type.GetType("System.Double"))) 
+				else if (dt.Columns[this.MappingName].DataType.IsAssignableFrom(typeof(Double))) 
 				{
 					// With Format "N2", 1234.5 is drawn as "1,234.50" under an English culture.
 					valore = String.Format("{0:" + formattazione + "}", Double.Parse(text));

@@ -122,7 +122,6 @@ namespace MivaLor
 		{
 			// Captured before the picker is changed so Abort can restore it.
 			this.originalText = this.GetText(this.GetColumnValueAtRow(cm, row));
-			Rectangle boundingRectangle = rect;
 			this.picker.Bounds = rect;
 			this.picker.Visible = visible;
 			string columnValue = GetText(GetColumnValueAtRow(cm, row));
@@ -140,7 +139,7 @@ namespace MivaLor
 			}
 			// Repaints the grid area under the picker.
 			if (this.picker.Visible)
-				this.DataGridTableStyle.DataGrid.Invalidate(boundingRectangle);
+				this.DataGridTableStyle.DataGrid.Invalidate(rect);
 			this.picker.Enabled = !this.ReadOnly && !readOnly;
 			if(!this.blnModificato)
 			{
@@ -173,13 +172,11 @@ namespace MivaLor
 
 		protected override void Paint(Graphics g,Rectangle rect,CurrencyManager cm,int row,bool alignToRight)
 		{
-			string dagliSnapshotText = GetText(GetColumnValueAtRow(cm, row));
-			this.PaintText(g, rect, dagliSnapshotText, alignToRight);		
+			this.PaintText(g, rect, GetText(GetColumnValueAtRow(cm, row)), alignToRight);		
 		}
 		protected override void Paint(Graphics g, Rectangle rect, CurrencyManager cm, int row, Brush backBrush, Brush foreBrush, bool alignToRight)
 		{
-			string dagliSnapshotText = GetText(GetColumnValueAtRow(cm, row));
-			PaintText(g, rect, dagliSnapshotText, backBrush, foreBrush, alignToRight);
+			PaintText(g, rect, GetText(GetColumnValueAtRow(cm, row)), backBrush, foreBrush, alignToRight);
 		}
 
 		protected override void SetDataGridInColumn(DataGrid dg)
@@ -199,9 +196,7 @@ namespace MivaLor
 		{
 			if (text != null && text != NullText)
 			{
-				DateTime textDate = DateTime.Parse(text);
-
-				this.picker.Value = textDate;
+				this.picker.Value = DateTime.Parse(text);
 			}
 		}
 
@@ -237,8 +232,7 @@ namespace MivaLor
 			{
 				try
 				{
-				DateTime	gwDate = (DateTime)o;
-				retValue = gwDate.ToString();
+				retValue = ((DateTime)o).ToString();
 				}
 				catch
 				{
@@ -296,9 +290,9 @@ namespace MivaLor
 					// With a Format set, the DataSet column type decides what is formatted:
 					// DateTime, Double, or the text itself. Example: Format "yyyy" prints only the
 					// year.
-					if(((DataSet)this.DataGridTableStyle.DataGrid.DataSource).Tables[this.DataGridTableStyle.DataGrid.DataMember].Columns[this.MappingName].DataType.IsAssignableFrom(Type.GetType("System.DateTime")))
+					if(((DataSet)this.DataGridTableStyle.DataGrid.DataSource).Tables[this.DataGridTableStyle.DataGrid.DataMember].Columns[this.MappingName].DataType.IsAssignableFrom(typeof(DateTime)))
 						finalText = string.Format("{0:" + this.formattazione+ "}", DateTime.Parse(text));
-					else if(((DataSet)this.DataGridTableStyle.DataGrid.DataSource).Tables[this.DataGridTableStyle.DataGrid.DataMember].Columns[this.MappingName].DataType.IsAssignableFrom(Type.GetType("System.Double")))
+					else if(((DataSet)this.DataGridTableStyle.DataGrid.DataSource).Tables[this.DataGridTableStyle.DataGrid.DataMember].Columns[this.MappingName].DataType.IsAssignableFrom(typeof(Double)))
 						finalText = string.Format("{0:" + this.formattazione +"}", double.Parse(text));
 					else
 						finalText = string.Format("{0:" + this.formattazione+ "}", text);

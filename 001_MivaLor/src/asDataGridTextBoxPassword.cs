@@ -37,11 +37,11 @@ namespace MivaLor
 				return true;
 			try 
 			{
-				object z = CasellaDiTesto.Text;
+				object valore = CasellaDiTesto.Text;
 				// Text equal to NullText is stored as DBNull rather than as that literal string.
-				if (NullText.Equals(z))
-					z = System.Convert.DBNull;
-				SetColumnValueAtRow(cm, row, z);
+				if (NullText.Equals(valore))
+					valore = System.Convert.DBNull;
+				SetColumnValueAtRow(cm, row, valore);
 			} 
 			catch 
 			{
@@ -70,9 +70,7 @@ namespace MivaLor
 			CasellaDiTesto.Bounds = rect;
             CasellaDiTesto.RightToLeft = this.DataGridTableStyle.DataGrid.RightToLeft;
 			CasellaDiTesto.Visible = visible;
-			string valore;
-			valore = GetText(GetColumnValueAtRow(cm, row));
-			CasellaDiTesto.Text = valore;
+			CasellaDiTesto.Text = GetText(GetColumnValueAtRow(cm, row));
 		
 			// Text passed in by the grid, such as a key that started the edit, replaces the stored
 			// value.
@@ -112,9 +110,7 @@ namespace MivaLor
 		protected override void Paint(Graphics g, Rectangle rect, 
 			CurrencyManager cm, int row, bool alignToRight) 
 		{
-			string valore;
-			valore = GetText(GetColumnValueAtRow(cm, row));
-			PaintText(g, rect, valore, alignToRight);
+			PaintText(g, rect, GetText(GetColumnValueAtRow(cm, row)), alignToRight);
 		}
 
 		protected override void Paint(Graphics g, 
@@ -125,9 +121,7 @@ namespace MivaLor
 			Brush foreBrush, 
 			bool alignToRight) 
 		{
-			string valore;
-			valore = GetText(GetColumnValueAtRow(cm, row));
-			PaintText(g, rect, valore, backBrush, foreBrush, alignToRight);
+			PaintText(g, rect, GetText(GetColumnValueAtRow(cm, row)), backBrush, foreBrush, alignToRight);
 		}
 
 		protected override void SetDataGridInColumn(DataGrid dg) 
