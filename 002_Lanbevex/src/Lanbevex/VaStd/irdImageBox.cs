@@ -105,14 +105,14 @@ namespace Lanbevex.VaStd
         /// Rappresenta il metodo che gestirà l'evento StatoStrumentoChanged di irdPictureBox.
         /// Tipo evento che succede quando cambia lo stato dullo strumento attivo.
         /// </summary>
-        public delegate void StatoStumentoChangedEventHandler(object sender, StatoStrumentoChangedEventArgs e);
+        public delegate void StatoStrumentoChangedEventHandler(object sender, StatoStrumentoChangedEventArgs e);
 
-        private StatoStumentoChangedEventHandler StatoStrumentoChangedEvent;
+        private StatoStrumentoChangedEventHandler StatoStrumentoChangedEvent;
 
         /// <summary>
         /// Tipo evento che succede quando cambia lo stato dullo strumento attivo.
         /// </summary>
-        public event StatoStumentoChangedEventHandler StatoStrumentoChanged
+        public event StatoStrumentoChangedEventHandler StatoStrumentoChanged
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add { StatoStrumentoChangedEvent += value; }

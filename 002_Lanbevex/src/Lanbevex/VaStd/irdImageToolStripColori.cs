@@ -40,7 +40,7 @@ namespace Lanbevex.VaStd
 
         void irdImageToolStripColori_ImageBoxChanged(object sender, EventArgs e)
         {
-            imgBox.StatoStrumentoChanged += new irdImageBox.StatoStumentoChangedEventHandler(imgBox_StatoStrumentoChanged);
+            imgBox.StatoStrumentoChanged += new irdImageBox.StatoStrumentoChangedEventHandler(imgBox_StatoStrumentoChanged);
         }
 
         /// <summary>

@@ -282,7 +282,7 @@ namespace Lanbevex.VaStd
             // Each assignment of a box adds these handlers again, so events from the same box
             // would be counted twice.
             imgBox.ImageLoad += new irdImageBox.ImageLoadEventHandler(imgBox_ImageLoad);
-            imgBox.StatoStrumentoChanged += new irdImageBox.StatoStumentoChangedEventHandler(imgBox_StatoStumentoChanged);
+            imgBox.StatoStrumentoChanged += new irdImageBox.StatoStrumentoChangedEventHandler(imgBox_StatoStrumentoChanged);
             imgBox.ImageUndo += new irdImageBox.ImageUndoEventHandler(imgBox_ImageUndo);
             imgBox.ImageRedo += new irdImageBox.ImageRedoEventHandler(imgBox_ImageRedo);
             imgBox.ImageChanged += new irdImageBox.ImageChangedEventHandler(imgBox_ImageChanged);
@@ -340,7 +340,7 @@ namespace Lanbevex.VaStd
             }
         }
 
-        private void imgBox_StatoStumentoChanged(object sender, StatoStrumentoChangedEventArgs e)
+        private void imgBox_StatoStrumentoChanged(object sender, StatoStrumentoChangedEventArgs e)
         {
             // Any tool other than the ellipse cancels add or subtract mode.
             if (imgBox.StrumentoAttivo != irdPictureBoxStrumenti.Ellisse)

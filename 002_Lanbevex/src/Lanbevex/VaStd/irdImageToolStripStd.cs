@@ -17,7 +17,7 @@ namespace Lanbevex.VaStd
         /// Backing delegate for ImageBoxChanged; add and remove are synchronized so concurrent
         /// subscriptions do not lose handlers.
         /// </summary>
-        private ImageBoxChangeEventHandler d;
+        private ImageBoxChangeEventHandler ImageBoxChangedEvent;
         [System.ComponentModel.Description("Occorre alla modifica dell'ImageBox associato")]
         [System.ComponentModel.Category("lanbevex")]
         public event ImageBoxChangeEventHandler ImageBoxChanged
@@ -25,13 +25,13 @@ namespace Lanbevex.VaStd
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                d += value;
+                ImageBoxChangedEvent += value;
             }
 
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                d -= value;
+                ImageBoxChangedEvent -= value;
             }
         }
 
@@ -66,9 +66,9 @@ namespace Lanbevex.VaStd
         /// </summary>
         protected void OnImageBoxChange()
         {
-            if (d != null)
+            if (ImageBoxChangedEvent != null)
             {
-                d(this, new System.EventArgs());
+                ImageBoxChangedEvent(this, new System.EventArgs());
             }
         }
 

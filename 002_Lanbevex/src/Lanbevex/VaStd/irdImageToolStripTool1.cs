@@ -56,8 +56,8 @@ namespace Lanbevex.VaStd
         }
         #endregion
 
-        #region imgBox_StatoStumentoChanged
-        private void imgBox_StatoStumentoChanged(object sender, StatoStrumentoChangedEventArgs e)
+        #region imgBox_StatoStrumentoChanged
+        private void imgBox_StatoStrumentoChanged(object sender, StatoStrumentoChangedEventArgs e)
         {
             AbilitaPulsanteMaschera();
 
@@ -74,7 +74,7 @@ namespace Lanbevex.VaStd
         void irdImageToolStripTool2_ImageBoxChanged(object sender, EventArgs e)
         {
             // Each change of image box adds another handler; a box set twice gets it twice.
-            imgBox.StatoStrumentoChanged += new irdImageBox.StatoStumentoChangedEventHandler(imgBox_StatoStumentoChanged);
+            imgBox.StatoStrumentoChanged += new irdImageBox.StatoStrumentoChangedEventHandler(imgBox_StatoStrumentoChanged);
         }
         #endregion
 
