@@ -198,8 +198,8 @@ namespace Lanbevex.VaStd
 			Adaptative(bm2, lum);
 
 			//i canali di disegno vengono riempiti di bianco, bordo di riga compreso, che i filtri leggono
-			Memory.Set(lum1, 0xff, stride, height, 0);
-			Memory.Set(lum2, 0xff, stride, height, 0);
+			Memory.Set(lum1, WHITE, stride, height, 0);
+			Memory.Set(lum2, WHITE, stride, height, 0);
 
 			byte *lumS = lum1;
 			byte *lumN1 = lum2;
@@ -245,11 +245,11 @@ namespace Lanbevex.VaStd
 			{
 				for (hor = 0; hor < width; ++hor)
 				{
-					g = *lum;
-					r = *(lum + 1);
-					b = *(lum + 2);
+					b = *lum;
+					g = *(lum + 1);
+					r = *(lum + 2);
 
-					*lum = *(lum + 1) = *(lum + 2) = (byte)(.299 * b + .587 * r + .114 * g);
+					*lum = *(lum + 1) = *(lum + 2) = (byte)(.299 * r + .587 * g + .114 * b);
 					lum += 3;
 				}
 				lum += padding;
@@ -566,7 +566,7 @@ namespace Lanbevex.VaStd
 					lum2 = lum2Old + (stride * aus3);
 					lumN = lumNOld + (stride * aus3);
 					aus2 = 0;
-					OnAdvancedStep((100 * aus3) / (uint) height);
+					OnAdvancedStep((100 * aus3) / height);
 					if(forceExit)
 					{
 						OnAdvancedCompleted();
@@ -608,7 +608,7 @@ namespace Lanbevex.VaStd
 						if (ray != 0)
 							{
 								//Caso Buco Nero verificato
-								return (uint)ray;
+								return ray;
 							}
 						else
 						{

@@ -8,7 +8,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 using SelreLin;
-using Lanbevex.VaStd;
 using System.Globalization;
 
 #endregion

@@ -27,7 +27,7 @@ namespace Lanbevex.VaStd
             {
                 AutoSize = false,
                 Top = 1,
-                Height = 0x16,
+                Height = 22,
                 BorderStyle = BorderStyle.Fixed3D,
                 SizeMode = PictureBoxSizeMode.StretchImage
             };
