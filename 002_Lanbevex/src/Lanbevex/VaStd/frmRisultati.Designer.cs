@@ -181,7 +181,7 @@ namespace Lanbevex.VaStd
             this.ExportTxt.Name = "ExportTxt";
             this.ExportTxt.Size = new System.Drawing.Size(23, 22);
             this.ExportTxt.ToolTipText = "Esporta in file testo";
-            this.ExportTxt.Click += new System.EventHandler(this.toolStripButton2_Click);
+            this.ExportTxt.Click += new System.EventHandler(this.ExportTxt_Click);
             // 
             // ExportXls
             // 
@@ -191,7 +191,7 @@ namespace Lanbevex.VaStd
             this.ExportXls.Name = "ExportXls";
             this.ExportXls.Size = new System.Drawing.Size(23, 22);
             this.ExportXls.ToolTipText = "Esporta in file compatibile XLS";
-            this.ExportXls.Click += new System.EventHandler(this.toolStripButton3_Click);
+            this.ExportXls.Click += new System.EventHandler(this.ExportXls_Click);
             // 
             // toolStripSeparator2
             // 

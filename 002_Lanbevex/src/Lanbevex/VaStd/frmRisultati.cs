@@ -69,7 +69,7 @@ namespace Lanbevex.VaStd
             }
         }
 
-        private void toolStripButton2_Click(object sender, EventArgs e)
+        private void ExportTxt_Click(object sender, EventArgs e)
         {
             oSaveFileDialog.Filter = "File TXT (*.txt)|*.txt";
             oSaveFileDialog.FilterIndex = 0;
@@ -81,7 +81,7 @@ namespace Lanbevex.VaStd
             }
         }
 
-        private void toolStripButton3_Click(object sender, EventArgs e)
+        private void ExportXls_Click(object sender, EventArgs e)
         {
             oSaveFileDialog.Filter = "File Microsoft Excel (*.xls)|*.xls";
             oSaveFileDialog.FilterIndex = 0;

@@ -26,7 +26,7 @@ namespace Lanbevex.VaStd {
       this.sbtnEdgeDetectionDifference2.Click += new System.EventHandler(this.sbtnEdgeDetectionDifference2_Click);
       this.sbtnTrasformataDiHough.Click += new System.EventHandler(this.sbtnTrasformataDiHough_Click);
       // Eventhandler su cambio imgbox
-      this.ImageBoxChanged += new irdImageToolStripStd.ImageBoxChangeEventHandler(this.irdImageToolStripCounter_ImageBoxChanged);
+      this.ImageBoxChanged += new irdImageToolStripStd.ImageBoxChangeEventHandler(this.irdImageToolStripEdge_ImageBoxChanged);
       #endregion
 
       #region VADD Codice di inizializzazione aggiunto manualmente
@@ -39,7 +39,7 @@ namespace Lanbevex.VaStd {
     /// A handler is added on every image box change and never removed, so a box assigned twice gets
     /// duplicate ImageLoad handlers.
     /// </summary>
-    private void irdImageToolStripCounter_ImageBoxChanged(object sender, EventArgs e) {
+    private void irdImageToolStripEdge_ImageBoxChanged(object sender, EventArgs e) {
       imgBox.ImageLoad += new irdImageBox.ImageLoadEventHandler(imgBox_ImageLoad);
     }
 

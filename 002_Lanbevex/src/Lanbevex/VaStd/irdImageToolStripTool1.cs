@@ -27,7 +27,7 @@ namespace Lanbevex.VaStd
             sbtnRigagliaMaschera.EnabledChanged += new EventHandler(sbtnRigagliaMaschera_EnabledChanged);
             // The state handler can only be attached once an image box is set, so it is hooked
             // here.
-            this.ImageBoxChanged += new irdImageToolStripStd.ImageBoxChangeEventHandler(irdImageToolStripTool2_ImageBoxChanged);
+            this.ImageBoxChanged += new irdImageToolStripStd.ImageBoxChangeEventHandler(irdImageToolStripTool1_ImageBoxChanged);
         }
 
         #region Dispose
@@ -70,8 +70,8 @@ namespace Lanbevex.VaStd
         }
         #endregion
 
-        #region irdImageToolStripTool2_ImageBoxChanged
-        void irdImageToolStripTool2_ImageBoxChanged(object sender, EventArgs e)
+        #region irdImageToolStripTool1_ImageBoxChanged
+        void irdImageToolStripTool1_ImageBoxChanged(object sender, EventArgs e)
         {
             // Each change of image box adds another handler; a box set twice gets it twice.
             imgBox.StatoStrumentoChanged += new irdImageBox.StatoStrumentoChangedEventHandler(imgBox_StatoStrumentoChanged);
