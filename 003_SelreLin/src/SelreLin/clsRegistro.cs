@@ -1,4 +1,3 @@
-using System.Security.Permissions;
 using Microsoft.Win32;
 
 namespace SelreLin
