@@ -144,7 +144,7 @@ namespace Lanbevex.VaStd
         }
 
         #endregion
-        #region OnAdvancedConteggioModelli
+        #region AdvancedStep
         public delegate void AdvancedStepEventHandler(object sender, AdvancedStepEventArgs e);
 
         private AdvancedStepEventHandler AdvancedStepEvent;
@@ -158,7 +158,7 @@ namespace Lanbevex.VaStd
             remove { AdvancedStepEvent -= value; }
         }
         #endregion
-        #region AdvancedComplete
+        #region AdvancedCompleted
 
         public delegate void AdvancedCompletedEventHandler(object sender, EventArgs e);
 
